@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
+using ReadLockFile;
 
 namespace IPScanner
 {
@@ -90,6 +91,7 @@ namespace IPScanner
             if (!Directory.Exists(Declarations.AppPath + @"\ApplicationLog")) Directory.CreateDirectory(Declarations.AppPath + @"\ApplicationLog");
             Declarations.lm.CreateLog(Declarations.AppLogPath, 5);
             Declarations.lm.WriteToLog(this.Name, "FrmLogin_Load", LogManager.MessageType.MSG, "***************************Application Started*******************************");
+            RSTUserValidate();
 
             InitializeControls();
 			

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Configuration;
 using System.Diagnostics;
-using SetupUpdate;
 using System.Threading;
 using System.Windows.Forms;
 using Telerik.WinControls;
@@ -560,5 +559,24 @@ namespace IPScanner
 
         }
         #endregion
+    }
+
+    static class Program
+    {
+        /// <summary>
+        /// FrmLogin's Load makes the log and checks the agent's registration; when the check
+        /// fails it has ended the application and closed itself, and no main window opens.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            FrmLogin frmLogin = new FrmLogin();
+            frmLogin.Show();
+            if (frmLogin.IsDisposed) { return; }
+            frmLogin.Close();
+            Application.Run(new FrmMain());
+        }
     }
 }

@@ -4,12 +4,24 @@ using System.Diagnostics;
 
 using Microsoft.Win32;
 using System.IO;
+using ReadLockFile;
 
 
 namespace IPScanner
 {
     class clsAutoUpdate
     {
+        /// <summary>
+        /// The resource type posted with a setup check (restype): 1 for the Windows agents and
+        /// patches, 6 for the Mac agent, 7 for the Linux agents.
+        /// </summary>
+        public enum UpdateType
+        {
+            All = 1,
+            MAC = 6,
+            Linux = 7
+        }
+
         public string AUVers = string.Empty;
         public string AUMD5 = string.Empty;
         public string AUUrl1 = string.Empty;

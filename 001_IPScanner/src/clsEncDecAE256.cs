@@ -8,7 +8,7 @@ namespace IPScanner
         {
             try
             {
-                zWPSupport.AES256 zWPSupportObj = (zWPSupport.AES256)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("88565CBB-406B-431F-BE79-66F8E3F67490")));
+                zWPSupport.AES256 zWPSupportObj = new zWPSupport.AES256();
                 return zWPSupportObj.CrypAES256(strData); 
             }
             catch(Exception ex)
@@ -24,7 +24,7 @@ namespace IPScanner
         {
             try
             {
-                zWPSupport.AES256 zWPSupportObj = (zWPSupport.AES256)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("88565CBB-406B-431F-BE79-66F8E3F67490")));
+                zWPSupport.AES256 zWPSupportObj = new zWPSupport.AES256();
                 return zWPSupportObj.DCrypAES256(strData);
             }
             catch(Exception ex)

@@ -80,10 +80,10 @@ namespace IPScanner {
         /// AppPath\Images makes the constructor throw, and GDI+ keeps each file locked while its
         /// Bitmap exists.
         /// </summary>
-        public Bitmap ArrowShow = new Bitmap(Declarations.AppPath + "\\Images\\arrowShow.png");
-        public Bitmap CloseIP = new Bitmap(Declarations.AppPath + "\\Images\\closeIP.png");
-        public Bitmap ArrowHide = new Bitmap(Declarations.AppPath + "\\Images\\arrowHide.png");
-        public Bitmap FilterImage = new Bitmap(Declarations.AppPath + "\\Images\\imgGridFilter.png");
+        public Bitmap ArrowShow = new Bitmap(Declarations.AppPath + "/Images/arrowShow.png");
+        public Bitmap CloseIP = new Bitmap(Declarations.AppPath + "/Images/closeIP.png");
+        public Bitmap ArrowHide = new Bitmap(Declarations.AppPath + "/Images/arrowHide.png");
+        public Bitmap FilterImage = new Bitmap(Declarations.AppPath + "/Images/imgGridFilter.png");
 
         private int iMaxColumn;
         /// <summary>
