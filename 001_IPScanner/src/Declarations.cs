@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Forms;
 
 namespace IPScanner
 {
@@ -13,7 +12,7 @@ namespace IPScanner
     static class Declarations
     {
         #region Paths
-        public static string AppPath = Path.GetDirectoryName(Application.ExecutablePath);
+        public static string AppPath = Path.GetDirectoryName(typeof(Declarations).Assembly.Location);
         public static string AppLogPath = "";
         public static string AddSubNetIniPath = AppPath + "\\AddSubNet.ini";
         public static string WatchFolderPath = AppPath + "\\ScanData";

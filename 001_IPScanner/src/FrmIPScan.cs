@@ -2412,7 +2412,6 @@ namespace IPScanner
                     lb.Padding = new System.Windows.Forms.Padding(0, 2, 3, 3);
                     lb.BackColor = System.Drawing.Color.Transparent;
                     lb.Font = objTheme.TwelveBold;                    
-                    lb.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
                     lb.LinkColor = objTheme.ApplicationForeColor;
                     lb.Image = objTheme.ArrowShow;
                     lb.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

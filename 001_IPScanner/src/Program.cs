@@ -156,7 +156,6 @@ namespace IPScanner
             {
                 frm.MdiParent = this;
                 frm.WindowState = FormWindowState.Maximized;
-                frm.Dock = DockStyle.Fill;
                 frm.ShowIcon = false;
                 frm.MaximizeBox = false;
                 frm.MinimizeBox = false;
@@ -182,7 +181,6 @@ namespace IPScanner
 
                             frm.MdiParent = this;
                             frm.WindowState = FormWindowState.Maximized;
-                            frm.Dock = DockStyle.Fill;
                             frm.ShowIcon = false;
                             frm.MaximizeBox = false;
                             frm.MinimizeBox = false;
@@ -194,7 +192,6 @@ namespace IPScanner
                 {
                     frm.MdiParent = this;
                     frm.WindowState = FormWindowState.Maximized;
-                    frm.Dock = DockStyle.Fill;
                     frm.ShowIcon = false;
                     frm.MaximizeBox = false;
                     frm.MinimizeBox = false;
