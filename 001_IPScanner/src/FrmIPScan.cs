@@ -1162,7 +1162,9 @@ namespace IPScanner
                 {
                     Directory.CreateDirectory(strTimeStampPath);
                 }
-                watcher.Path = strTimeStampPath;
+                // The watcher hands its path to the system as it is, so the separators are the
+                // system's own.
+                watcher.Path = strTimeStampPath.Replace('\\', Path.DirectorySeparatorChar);
 
                 watcher.IncludeSubdirectories = false;
                 watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastWrite | NotifyFilters.LastAccess | NotifyFilters.CreationTime | NotifyFilters.Security;
@@ -1227,7 +1229,7 @@ namespace IPScanner
                 EnableLeftPanel();
                 SetBtnText("Start scan");
                 EnableButtons();
-                if (File.Exists(timeStampPath + "\\agentstatus.xml"))
+                if (File.Exists(timeStampPath + "\\AgentStatus.xml"))
                 {
                     SetPrgbarValueTo(PrgBarStatus.Maximum);
                     SetLblText("Scan completed.");
@@ -1237,7 +1239,7 @@ namespace IPScanner
                 else
                 {
                     SetLblText("Scan aborted.");
-                    if (File.Exists(timeStampPath + "\\temp\\agentstatus.xml"))
+                    if (File.Exists(timeStampPath + "\\temp\\AgentStatus.xml"))
                     {
                         SyncCancelScan();
                     }

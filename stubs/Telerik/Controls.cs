@@ -166,6 +166,17 @@ namespace Telerik.WinControls.UI
 
         public RadTextBoxElement TextBoxElement { get { return textBoxElement; } }
 
+        /// <summary>
+        /// Leave is passed on once the focus has settled, and only when it did leave. Under Mono an
+        /// MDI child's reactivation raises Leave on its focused box without moving the focus, so
+        /// a handler that warns and refocuses this box would otherwise run again without end.
+        /// </summary>
+        protected override void OnLeave(EventArgs e)
+        {
+            if (!IsHandleCreated) { base.OnLeave(e); return; }
+            BeginInvoke(new Action(() => { if (!Focused) { base.OnLeave(e); } }));
+        }
+
         public override Color ForeColor
         {
             get { return controlForeColor.IsEmpty ? base.ForeColor : controlForeColor; }
