@@ -5,7 +5,8 @@
 //  - CMDTYPE ENUM_DEPLOY: adds a DeployStatus element to TIMESTAMPPATH/<ip>.xml for each IP of
 //    [DEPLOYIPRANGE] IP: Success where the setup file of the host's agent section
 //    (BINARYSTORAGE/EXETOINSTALL) exists, else the failure as text. Nothing is installed.
-// IPScanner finds this process and ReadLockFile's by name, so both run as `mono Name.exe`.
+// IPScanner finds this process and ReadLockFile's by name, and Mono names another process after
+// its executable file: both run under the copies of the mono runtime in named/ of the same name.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -25,9 +26,9 @@ namespace CommunicationChannel
         static int Main(string[] args)
         {
             string iniPath = FindIni(args.Length > 0 ? args[0] : "");
-            // Started through a path with backslashes, Mono names the process after itself
-            // (mono-sgen): the channel runs again under its own name and this one waits for it.
-            if (Process.GetCurrentProcess().ProcessName != "CommunicationChannel")
+            // Started by IPScanner, the process runs under mono itself: the channel runs again
+            // under its own name and this one waits for it.
+            if (Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName) != "CommunicationChannel")
             {
                 return RunMono("CommunicationChannel.exe", iniPath);
             }
@@ -98,31 +99,39 @@ namespace CommunicationChannel
             return BitConverter.ToUInt32(IPAddress.Parse(ip.Trim()).GetAddressBytes().Reverse().ToArray(), 0);
         }
 
+        /// <summary>
+        /// IPScanner watches the scan folder for changed files, and under Linux reading a file
+        /// counts as a change: the host files are only written, at their end, and the hosts' OS
+        /// is read from AgentStatus.xml.
+        /// </summary>
         static int Deploy(IniManager ini)
         {
             string folder = ini.IniReadValue("SETTING", "TIMESTAMPPATH").Replace('\\', '/');
+            XmlDocument status = new XmlDocument();
+            string statusFile = Path.Combine(folder, "AgentStatus.xml");
+            if (File.Exists(statusFile)) { status.Load(statusFile); }
             foreach (string ip in ini.IniReadValue("DEPLOYIPRANGE", "IP").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string hostFile = Path.Combine(folder, ip.Trim() + ".xml");
                 if (!File.Exists(hostFile)) { continue; }
-                string text = File.ReadAllText(hostFile);
-                string section = AgentSection(text);
+                string section = AgentSection((XmlElement)status.SelectSingleNode("/AgentStatus/Agent[@IP='" + ip.Trim() + "']"));
                 string setup = Path.Combine(ini.IniReadValue(section, "BINARYSTORAGE").Replace('\\', '/'), ini.IniReadValue(section, "EXETOINSTALL"));
-                string status = File.Exists(setup) ? "Success" : "Setup file not found: " + setup;
+                string result = File.Exists(setup) ? "Success" : "Setup file not found: " + setup;
                 string version = File.Exists(setup) ? SetupVersion(section) : "";
-                int end = text.LastIndexOf("</host>");
-                text = text.Substring(0, end) + "<DeployStatus RegID=\"\" Status=\"" + SecurityEscape(status) + "\" Version=\"" + version + "\"></DeployStatus>" + Environment.NewLine + text.Substring(end);
-                File.WriteAllText(hostFile, text);
+                // ReadLockFile ends each host file with "</host>" and a newline.
+                byte[] tail = System.Text.Encoding.UTF8.GetBytes("<DeployStatus RegID=\"\" Status=\"" + System.Security.SecurityElement.Escape(result) + "\" Version=\"" + version + "\"></DeployStatus>" + Environment.NewLine + "</host>" + Environment.NewLine);
+                using (var stream = new FileStream(hostFile, FileMode.Open, FileAccess.Write))
+                {
+                    stream.Seek(-("</host>" + Environment.NewLine).Length, SeekOrigin.End);
+                    stream.Write(tail, 0, tail.Length);
+                }
             }
             return 0;
         }
 
         /// <summary>The UIConfig.ini section of the agent for the host's OS.</summary>
-        static string AgentSection(string hostXml)
+        static string AgentSection(XmlElement agent)
         {
-            var doc = new XmlDocument();
-            doc.LoadXml(hostXml);
-            XmlElement agent = (XmlElement)doc.SelectSingleNode("/host/Agent");
             string os = agent == null ? "" : (agent.GetAttribute("OSType") + " " + agent.GetAttribute("OSName")).ToUpper();
             if (os.Contains("LINUX")) { return "LINUX"; }
             if (os.Contains("MAC")) { return "MAC"; }
@@ -136,14 +145,10 @@ namespace CommunicationChannel
             return new IniManager(Path.Combine(AppDir, "version.ini")).IniReadValue("AgentSetup", key);
         }
 
-        static string SecurityEscape(string text)
-        {
-            return System.Security.SecurityElement.Escape(text);
-        }
-
         static int RunMono(string exe, params string[] args)
         {
-            return Run("mono", string.Join(" ", new[] { Path.Combine(AppDir, exe) }.Concat(args).Select(Quote)));
+            string runtime = Path.Combine(AppDir, "named", Path.GetFileNameWithoutExtension(exe));
+            return Run(runtime, string.Join(" ", new[] { Path.Combine(AppDir, exe) }.Concat(args).Select(Quote)));
         }
 
         static int Run(string file, string arguments)

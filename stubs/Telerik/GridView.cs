@@ -600,7 +600,8 @@ namespace Telerik.WinControls.UI
         public string HeaderText { get { return Column.HeaderText; } set { Column.HeaderText = value; } }
         public int Index { get { return Column.Index; } }
         public bool IsVisible { get { return Column.Visible; } set { Column.Visible = value; } }
-        public int Width { get { return Column.Width; } set { Column.Width = value; } }
+        /// <summary>A width below MinWidth is held at MinWidth.</summary>
+        public int Width { get { return Column.Width; } set { Column.Width = Math.Max(value, Column.MinimumWidth); } }
         public int MinWidth { get { return Column.MinimumWidth; } set { Column.MinimumWidth = value; } }
 
         public bool AllowResize

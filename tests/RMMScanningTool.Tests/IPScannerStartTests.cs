@@ -18,62 +18,6 @@ namespace RMMScanningTool.Tests
     [Collection("IPScanner")]
     public class IPScannerStartTests
     {
-        static FrmMain StartMain()
-        {
-            var login = new FrmLogin();
-            login.Show();
-            Ui.Pump();
-            Assert.False(login.IsDisposed);
-            login.Close();
-            var main = new FrmMain();
-            main.Show();
-            Ui.Pump(500);
-            return main;
-        }
-
-        static void Exit(FrmMain main)
-        {
-            using (new MessageBoxes(DialogResult.Yes)) { main.Close(); Ui.Pump(); }
-        }
-
-        static FrmIPScan ScanScreen(FrmMain main)
-        {
-            return main.MdiChildren.OfType<FrmIPScan>().Single();
-        }
-
-        /// <summary>Starts the program with the agent registered, acts on its main window, exits.</summary>
-        static void WithMainWindow(Action<FrmMain> act)
-        {
-            using (new AgentRegistration())
-            {
-                Ui.Run(() =>
-                {
-                    FrmMain main = StartMain();
-                    act(main);
-                    if (!main.IsDisposed) { Exit(main); }
-                });
-            }
-        }
-
-        static void EnterRange(FrmIPScan scan, string start, string end, string user, string password)
-        {
-            Ui.Get<RadTextBox>(scan, "txtStartIP").Text = start;
-            Ui.Get<RadTextBox>(scan, "txtEndIP").Text = end;
-            Ui.Get<RadTextBox>(scan, "txtUserName").Text = user;
-            Ui.Get<RadTextBox>(scan, "txtPwd").Text = password;
-        }
-
-        static LinkLabel[] RangeLinks(FrmIPScan scan)
-        {
-            Control list = Ui.Get<RadPanel>(scan, "radPanelLeft").Controls["pnlScroll"];
-            return list.Controls.Find("btn0", true).Concat(list.Controls.Find("btn1", true)).Concat(list.Controls.Find("btn2", true)).Cast<LinkLabel>().ToArray();
-        }
-
-        static string SavedRanges()
-        {
-            return File.Exists(Declarations.AddSubNetIniPath) ? File.ReadAllText(Declarations.AddSubNetIniPath) : "";
-        }
-
         public IPScannerStartTests()
         {
             File.Delete(Declarations.AddSubNetIniPath);
@@ -82,9 +26,9 @@ namespace RMMScanningTool.Tests
         [Fact]
         public void Start_WithTheAgent_OpensTheScanScreen_LogsAndWritesUIConfig()
         {
-            WithMainWindow(main =>
+            IPScannerApp.WithMainWindow(main =>
             {
-                Assert.NotNull(ScanScreen(main));
+                Assert.NotNull(IPScannerApp.ScanScreen(main));
                 Assert.Contains("Application Started", File.ReadAllText(Declarations.AppLogPath));
                 Assert.Contains("CMDTYPE=ENUM_STARTSCAN", File.ReadAllText(Path.Combine(Declarations.AppPath, "UIConfig.ini")));
             });
@@ -110,12 +54,12 @@ namespace RMMScanningTool.Tests
         [Fact]
         public void AddSubnet_SavesEachRangeWithItsPasswordEncrypted_AndRefusesABlankUser()
         {
-            WithMainWindow(main =>
+            IPScannerApp.WithMainWindow(main =>
             {
-                FrmIPScan scan = ScanScreen(main);
-                EnterRange(scan, "127.0.0.2", "127.0.0.6", "user1", "secret1");
+                FrmIPScan scan = IPScannerApp.ScanScreen(main);
+                IPScannerApp.EnterRange(scan, "127.0.0.2", "127.0.0.6", "user1", "secret1");
                 Ui.Click(scan, "btnAddSubnet_Click");
-                EnterRange(scan, "127.0.0.10", "127.0.0.20", "user2", "secret2");
+                IPScannerApp.EnterRange(scan, "127.0.0.10", "127.0.0.20", "user2", "secret2");
                 Ui.Click(scan, "btnAddSubnet_Click");
 
                 var ini = new IniManager(Declarations.AddSubNetIniPath);
@@ -123,28 +67,28 @@ namespace RMMScanningTool.Tests
                 string stored = ini.IniReadValue("127.0.0.2 to 127.0.0.6", "Password");
                 Assert.NotEqual("secret1", stored);
                 Assert.Equal("secret1", new clsEncDecAE256().DecryptString(stored));
-                Assert.Equal(new[] { "127.0.0.2 to 127.0.0.6", "127.0.0.10 to 127.0.0.20" }, RangeLinks(scan).Select(l => l.Text.Trim()));
+                Assert.Equal(new[] { "127.0.0.2 to 127.0.0.6", "127.0.0.10 to 127.0.0.20" }, IPScannerApp.RangeLinks(scan).Select(l => l.Text.Trim()));
 
-                EnterRange(scan, "127.0.0.30", "127.0.0.40", @"domain\username", "secret3");
+                IPScannerApp.EnterRange(scan, "127.0.0.30", "127.0.0.40", @"domain\username", "secret3");
                 using (var boxes = new MessageBoxes())
                 {
                     Ui.Click(scan, "btnAddSubnet_Click");
                     Assert.Equal(new[] { "User Name cannot be blank" }, boxes.Texts);
                 }
-                Assert.DoesNotContain("127.0.0.30", SavedRanges());
+                Assert.DoesNotContain("127.0.0.30", IPScannerApp.SavedRanges());
             });
         }
 
         [Fact]
         public void OpenSavedRange_FillsTheInputsWithThePasswordDecrypted()
         {
-            WithMainWindow(main =>
+            IPScannerApp.WithMainWindow(main =>
             {
-                FrmIPScan scan = ScanScreen(main);
-                EnterRange(scan, "127.0.0.2", "127.0.0.6", "user1", "secret1");
+                FrmIPScan scan = IPScannerApp.ScanScreen(main);
+                IPScannerApp.EnterRange(scan, "127.0.0.2", "127.0.0.6", "user1", "secret1");
                 Ui.Click(scan, "btnAddSubnet_Click");
 
-                Ui.Click(scan, "lb_Click", RangeLinks(scan)[0]);
+                Ui.Click(scan, "lb_Click", IPScannerApp.RangeLinks(scan)[0]);
 
                 Assert.Equal("127.0.0.2", Ui.Get<RadTextBox>(scan, "txtStartIP").Text);
                 Assert.Equal("127.0.0.6", Ui.Get<RadTextBox>(scan, "txtEndIP").Text);
@@ -156,14 +100,14 @@ namespace RMMScanningTool.Tests
         [Fact]
         public void DeleteSavedRange_RemovesItFromTheListAndTheFile()
         {
-            WithMainWindow(main =>
+            IPScannerApp.WithMainWindow(main =>
             {
-                FrmIPScan scan = ScanScreen(main);
-                EnterRange(scan, "127.0.0.2", "127.0.0.6", "user1", "secret1");
+                FrmIPScan scan = IPScannerApp.ScanScreen(main);
+                IPScannerApp.EnterRange(scan, "127.0.0.2", "127.0.0.6", "user1", "secret1");
                 Ui.Click(scan, "btnAddSubnet_Click");
-                EnterRange(scan, "127.0.0.10", "127.0.0.20", "user1", "secret1");
+                IPScannerApp.EnterRange(scan, "127.0.0.10", "127.0.0.20", "user1", "secret1");
                 Ui.Click(scan, "btnAddSubnet_Click");
-                Control delete = RangeLinks(scan)[0].Parent.Controls["btnDeleteIP0"];
+                Control delete = IPScannerApp.RangeLinks(scan)[0].Parent.Controls["btnDeleteIP0"];
 
                 using (var boxes = new MessageBoxes(DialogResult.Yes))
                 {
@@ -171,20 +115,20 @@ namespace RMMScanningTool.Tests
                     Assert.Equal("Are you sure you want to delete this range?", boxes.Texts.First());
                 }
 
-                Assert.DoesNotContain("127.0.0.2 to 127.0.0.6", SavedRanges());
-                Assert.Contains("127.0.0.10 to 127.0.0.20", SavedRanges());
-                Assert.Equal(new[] { "127.0.0.10 to 127.0.0.20" }, RangeLinks(scan).Select(l => l.Text.Trim()));
+                Assert.DoesNotContain("127.0.0.2 to 127.0.0.6", IPScannerApp.SavedRanges());
+                Assert.Contains("127.0.0.10 to 127.0.0.20", IPScannerApp.SavedRanges());
+                Assert.Equal(new[] { "127.0.0.10 to 127.0.0.20" }, IPScannerApp.RangeLinks(scan).Select(l => l.Text.Trim()));
             });
         }
 
         [Fact]
         public void AdditionalCredentials_AreSavedWithTheRange()
         {
-            WithMainWindow(main =>
+            IPScannerApp.WithMainWindow(main =>
             {
-                FrmIPScan scan = ScanScreen(main);
+                FrmIPScan scan = IPScannerApp.ScanScreen(main);
                 Ui.Get<CheckBox>(scan, "chkUseSameCrd").Checked = false;
-                EnterRange(scan, "127.0.0.30", "127.0.0.40", "user3", "secret3");
+                IPScannerApp.EnterRange(scan, "127.0.0.30", "127.0.0.40", "user3", "secret3");
                 using (new MessageBoxes())
                 using (Ui.WhenShown<FrmAddCrd>(crd =>
                 {
@@ -209,7 +153,7 @@ namespace RMMScanningTool.Tests
         [Fact]
         public void Exit_AsksFirst_AndLogsTheStop()
         {
-            WithMainWindow(main =>
+            IPScannerApp.WithMainWindow(main =>
             {
                 using (var boxes = new MessageBoxes(DialogResult.No))
                 {
@@ -219,7 +163,7 @@ namespace RMMScanningTool.Tests
                 }
                 Assert.False(main.IsDisposed);
 
-                Exit(main);
+                IPScannerApp.Exit(main);
 
                 Assert.True(main.IsDisposed);
                 Assert.Contains("Application Stopped", File.ReadAllText(Declarations.AppLogPath));

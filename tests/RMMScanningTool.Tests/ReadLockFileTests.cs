@@ -40,25 +40,6 @@ namespace RMMScanningTool.Tests
             return (XmlElement)doc.DocumentElement.SelectSingleNode("Agent");
         }
 
-        static string NmapRun(params string[] hosts)
-        {
-            return "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<nmaprun scanner=\"nmap\">\n"
-                + string.Concat(hosts) + "<runstats><finished time=\"1\"/>\n</runstats>\n</nmaprun>\n";
-        }
-
-        static string Host(string ip, string body)
-        {
-            return "<host starttime=\"1\" endtime=\"2\"><status state=\"up\" reason=\"localhost-response\" reason_ttl=\"0\"/>\n"
-                + "<address addr=\"" + ip + "\" addrtype=\"ipv4\"/>\n" + body + "</host>\n";
-        }
-
-        static string OsClass(string match, string type, string vendor, string family, int accuracy)
-        {
-            return "<osmatch name=\"" + match + "\" accuracy=\"" + accuracy + "\" line=\"1\">\n"
-                + "<osclass type=\"" + type + "\" vendor=\"" + vendor + "\" osfamily=\"" + family + "\" accuracy=\"" + accuracy + "\"/>\n"
-                + "</osmatch>\n";
-        }
-
         [Fact]
         public void ScanOs_OnRealNmapFile_WritesHostFilesAndAgentStatus()
         {
@@ -100,19 +81,19 @@ namespace RMMScanningTool.Tests
         public void ScanPing_ChoosesTheOsOfEachHostByTheCodesRules()
         {
             string nmapFile = Path.Combine(work, "rules.xml");
-            File.WriteAllText(nmapFile, NmapRun(
+            File.WriteAllText(nmapFile, NmapXml.Run(
                 // the most accurate osclass wins, the first of equals
-                Host("127.0.0.11", OsClass("Microsoft Windows 10", "general purpose", "Microsoft", "Windows", 95)
-                    + OsClass("Linux 5.0", "general purpose", "Linux", "Linux", 98)
-                    + OsClass("Microsoft Windows Server 2019", "general purpose", "Microsoft", "Windows", 98)),
+                NmapXml.Host("127.0.0.11", NmapXml.OsClass("Microsoft Windows 10", "general purpose", "Microsoft", "Windows", 95)
+                    + NmapXml.OsClass("Linux 5.0", "general purpose", "Linux", "Linux", 98)
+                    + NmapXml.OsClass("Microsoft Windows Server 2019", "general purpose", "Microsoft", "Windows", 98)),
                 // on Apple hardware only "general purpose" classes count
-                Host("127.0.0.12", "<address addr=\"00:11:22:33:44:55\" addrtype=\"mac\" vendor=\"Apple\"/>\n"
-                    + OsClass("Apple iOS 14", "phone", "Apple", "iOS", 98)
-                    + OsClass("Apple macOS 11", "general purpose", "Apple", "Mac OS X", 92)),
+                NmapXml.Host("127.0.0.12", "<address addr=\"00:11:22:33:44:55\" addrtype=\"mac\" vendor=\"Apple\"/>\n"
+                    + NmapXml.OsClass("Apple iOS 14", "phone", "Apple", "iOS", 98)
+                    + NmapXml.OsClass("Apple macOS 11", "general purpose", "Apple", "Mac OS X", 92)),
                 // no osclass at all
-                Host("127.0.0.13", "<hostnames>\n</hostnames>\n"),
+                NmapXml.Host("127.0.0.13", "<hostnames>\n</hostnames>\n"),
                 // a device outside the three families is labelled by its class type
-                Host("127.0.0.14", OsClass("HP printer", "specialized", "HP", "embedded", 97))));
+                NmapXml.Host("127.0.0.14", NmapXml.OsClass("HP printer", "specialized", "HP", "embedded", 97))));
             string outFolder = NewOutFolder();
 
             AppRunner.Run("ReadLockFile.exe", work, ScanArgs("SCAN_PING", outFolder, nmapFile));
@@ -136,10 +117,10 @@ namespace RMMScanningTool.Tests
         public void ScanPingOs_MergesTheOsBlockIntoExistingHostFiles()
         {
             string pingFile = Path.Combine(work, "ping.xml");
-            File.WriteAllText(pingFile, NmapRun(Host("127.0.0.21", "<hostnames>\n</hostnames>\n")));
+            File.WriteAllText(pingFile, NmapXml.Run(NmapXml.Host("127.0.0.21", "<hostnames>\n</hostnames>\n")));
             string osFile = Path.Combine(work, "os.xml");
-            File.WriteAllText(osFile, NmapRun(Host("127.0.0.21", "<os><portused state=\"open\" proto=\"tcp\" portid=\"22\"/>\n"
-                + OsClass("Linux 5.4", "general purpose", "Linux", "Linux", 96)
+            File.WriteAllText(osFile, NmapXml.Run(NmapXml.Host("127.0.0.21", "<os><portused state=\"open\" proto=\"tcp\" portid=\"22\"/>\n"
+                + NmapXml.OsClass("Linux 5.4", "general purpose", "Linux", "Linux", 96)
                 + "</os>\n<tcptssequence class=\"other\" values=\"1\"/>\n")));
             string outFolder = NewOutFolder();
             AppRunner.Run("ReadLockFile.exe", work, ScanArgs("SCAN_PING", outFolder, pingFile));

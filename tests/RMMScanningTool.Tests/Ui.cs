@@ -47,6 +47,18 @@ namespace RMMScanningTool.Tests
             while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
+        /// <summary>Pumps until the condition holds; false when the time ran out.</summary>
+        public static bool PumpUntil(Func<bool> condition, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) { return false; }
+                Pump(100);
+            }
+            return true;
+        }
+
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
