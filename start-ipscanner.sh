@@ -1,13 +1,19 @@
 #!/usr/bin/env bash
 # Builds the application folder and starts IPScanner on the user's display ($DISPLAY), with
 # what it needs from stubs/: the RMM agent's registration (stubs/agent, install folder agent/
-# beside this script, its zScriptDNS.ini pointing at the portal on 127.0.0.1:$RMM_PORTAL_PORT).
+# beside this script, its zScriptDNS.ini pointing at the portal on 127.0.0.1:$RMM_PORTAL_PORT)
+# and the portal stand-in (stubs/portal), stopped when IPScanner ends. The portal keeps its
+# schedules in agent/portal-schedules.json and offers the versions of $RMM_PORTAL_VERSIONS.
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
 port=${RMM_PORTAL_PORT:-8765}
 dotnet build -v q -nologo
 stubs/agent/register-agent.sh install "$root/agent" "http://127.0.0.1:$port"
+python3 stubs/portal/portal.py --port "$port" --store "$root/agent/portal-schedules.json" \
+    --versions "${RMM_PORTAL_VERSIONS:-$root/agent/versions.ini}" &
+portal=$!
+trap 'kill $portal' EXIT
 export MONO_IOMAP=all
 cd app
 mono IPScanner.exe

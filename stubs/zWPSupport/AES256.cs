@@ -43,8 +43,10 @@ namespace zWPSupport
             }
         }
 
+        /// <summary>An empty text, such as a password never set, decrypts to an empty text.</summary>
         public string DCrypAES256(string data)
         {
+            if (string.IsNullOrEmpty(data)) { return string.Empty; }
             byte[] cipher = Convert.FromBase64String(data);
             using (Aes aes = Aes.Create())
             {

@@ -37,9 +37,9 @@ namespace RMMScanningTool.Tests
         }
 
         /// <summary>Starts the program with the agent registered, acts on its main window, exits.</summary>
-        public static void WithMainWindow(Action<FrmMain> act)
+        public static void WithMainWindow(Action<FrmMain> act, string portalUrl = "http://127.0.0.1:9")
         {
-            using (new AgentRegistration())
+            using (new AgentRegistration(portalUrl))
             {
                 Ui.Run(() =>
                 {

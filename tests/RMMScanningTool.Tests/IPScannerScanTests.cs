@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using IPScanner;
 using Telerik.WinControls.UI;
@@ -61,12 +60,6 @@ namespace RMMScanningTool.Tests
             IPScannerApp.EnterRange(scan, start, end, "user1", "secret1");
             Ui.Click(scan, "btnAddSubnet_Click");
             Ui.Click(scan, "lb_Click", IPScannerApp.RangeLinks(scan).Single(l => l.Text.Trim() == start + " to " + end));
-        }
-
-        static void Click(RadGridView grid, GridViewRowInfo row, int column)
-        {
-            ConstructorInfo args = typeof(GridViewCellEventArgs).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance).Single();
-            Ui.Call(grid.FindForm(), "dgvIPScanned_CellClick", grid, args.Invoke(new object[] { row, grid.Columns[column] }));
         }
 
         static int Running(string name)
@@ -189,7 +182,7 @@ namespace RMMScanningTool.Tests
                     details.Close();
                 }))
                 {
-                    Click(Grid(scan), Grid(scan).Rows[0], 1);
+                    Ui.ClickCell(Grid(scan), 0, 1);
                 }
 
                 Assert.Equal("up", state);

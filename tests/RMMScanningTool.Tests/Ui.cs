@@ -74,6 +74,13 @@ namespace RMMScanningTool.Tests
             Call(form, handler, sender, EventArgs.Empty);
         }
 
+        /// <summary>A mouse click on a grid cell: the grid raises its CellClick as for the user's.</summary>
+        public static void ClickCell(Telerik.WinControls.UI.RadGridView grid, int row, int column)
+        {
+            DataGridView cells = grid.Controls.OfType<DataGridView>().Single();
+            Call(cells, "OnCellClick", new DataGridViewCellEventArgs(column, row));
+        }
+
         /// <summary>Acts once on the first form of the type that shows (a modal dialog).</summary>
         public static IDisposable WhenShown<TForm>(Action<TForm> act) where TForm : Form
         {
