@@ -4,6 +4,8 @@
 # beside this script, its zScriptDNS.ini pointing at the portal on 127.0.0.1:$RMM_PORTAL_PORT)
 # and the portal stand-in (stubs/portal), stopped when IPScanner ends. The portal keeps its
 # schedules in agent/portal-schedules.json and offers the versions of $RMM_PORTAL_VERSIONS.
+# The browser stand-in (stubs/iexplore) is put on PATH; it records the pages it is asked to open
+# in app/ApplicationLog/iexplore.log.
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -15,5 +17,6 @@ python3 stubs/portal/portal.py --port "$port" --store "$root/agent/portal-schedu
 portal=$!
 trap 'kill $portal' EXIT
 export MONO_IOMAP=all
+export PATH="$root/stubs/iexplore:$PATH" IEXPLORE_LOG="$root/app/ApplicationLog/iexplore.log"
 cd app
 mono IPScanner.exe
