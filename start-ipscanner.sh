@@ -5,12 +5,14 @@
 # and the portal stand-in (stubs/portal), stopped when IPScanner ends. The portal keeps its
 # schedules in agent/portal-schedules.json and offers the versions of $RMM_PORTAL_VERSIONS.
 # The browser stand-in (stubs/iexplore) is put on PATH; it records the pages it is asked to open
-# in app/ApplicationLog/iexplore.log.
+# in app/ApplicationLog/iexplore.log. Where CUPS is installed, the printer stand-in
+# (stubs/printer) is set up: IPScanner prints to the cups-pdf printer, into ~/PDF.
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
 port=${RMM_PORTAL_PORT:-8765}
 dotnet build -v q -nologo
+if command -v cupsd > /dev/null; then stubs/printer/setup-printer.sh; fi
 stubs/agent/register-agent.sh install "$root/agent" "http://127.0.0.1:$port"
 python3 stubs/portal/portal.py --port "$port" --store "$root/agent/portal-schedules.json" \
     --versions "${RMM_PORTAL_VERSIONS:-$root/agent/versions.ini}" &

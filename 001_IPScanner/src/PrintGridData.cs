@@ -57,7 +57,9 @@ namespace IPScanner
         /// </summary>
         private void PrintPage(object sender, PrintPageEventArgs e)
         {
-            Rectangle bounds = e.MarginBounds;
+            // The page is drawn in points: Mono places text in points whatever the page unit.
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            RectangleF bounds = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
             float totalWidth = 0;
             foreach (int col in printColumns) { totalWidth += grid.Columns[col].Width; }
             float scale = totalWidth > 0 ? bounds.Width / totalWidth : 1;
@@ -76,14 +78,23 @@ namespace IPScanner
             e.HasMorePages = nextRow < grid.Rows.Count;
         }
 
+        /// <summary>
+        /// Text is drawn at a point and cut to its cell's width: under Mono a layout rectangle or
+        /// a clip on the printer's page loses the text.
+        /// </summary>
         private void PrintRow(Graphics graphics, float x, float y, float scale, float height, Font font, Func<int, string> text)
         {
             foreach (int col in printColumns)
             {
-                RectangleF cell = new RectangleF(x, y, grid.Columns[col].Width * scale, height);
-                graphics.DrawRectangle(Pens.Gray, cell.X, cell.Y, cell.Width, cell.Height);
-                graphics.DrawString(text(col), font, Brushes.Black, new RectangleF(cell.X + 2, cell.Y + 3, cell.Width - 4, cell.Height - 3));
-                x += cell.Width;
+                float width = grid.Columns[col].Width * scale;
+                graphics.DrawRectangle(Pens.Gray, x, y, width, height);
+                string cellText = text(col) ?? "";
+                while (cellText.Length > 0 && graphics.MeasureString(cellText, font).Width > width - 4)
+                {
+                    cellText = cellText.Substring(0, cellText.Length - 1);
+                }
+                graphics.DrawString(cellText, font, Brushes.Black, x + 2, y + 3);
+                x += width;
             }
         }
     }

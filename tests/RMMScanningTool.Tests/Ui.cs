@@ -82,12 +82,12 @@ namespace RMMScanningTool.Tests
         }
 
         /// <summary>Acts once on the first form of the type that shows (a modal dialog).</summary>
-        public static IDisposable WhenShown<TForm>(Action<TForm> act) where TForm : Form
+        public static IDisposable WhenShown<TForm>(Action<TForm> act, Func<TForm, bool> which = null) where TForm : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+                TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
                 if (form == null) { return; }
                 timer.Stop();
                 act(form);
