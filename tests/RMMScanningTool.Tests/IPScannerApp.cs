@@ -44,8 +44,14 @@ namespace RMMScanningTool.Tests
                 Ui.Run(() =>
                 {
                     FrmMain main = StartMain();
-                    act(main);
-                    if (!main.IsDisposed) { Exit(main); }
+                    try
+                    {
+                        act(main);
+                    }
+                    finally
+                    {
+                        if (!main.IsDisposed) { Exit(main); }
+                    }
                 });
             }
         }

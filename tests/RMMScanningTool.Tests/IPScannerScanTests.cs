@@ -70,8 +70,7 @@ namespace RMMScanningTool.Tests
         [Fact]
         public void StartScan_ListsEachHostWithItsOsAndAgent_ThenCompletes()
         {
-            var listener = new TcpListener(IPAddress.Parse("127.0.0.2"), 0);
-            listener.Start();
+            TcpListener listener = NmapXml.OpenPort("127.0.0.2");
             try
             {
                 IPScannerApp.WithMainWindow(main =>

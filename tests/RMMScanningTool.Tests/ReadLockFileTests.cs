@@ -43,8 +43,7 @@ namespace RMMScanningTool.Tests
         [Fact]
         public void ScanOs_OnRealNmapFile_WritesHostFilesAndAgentStatus()
         {
-            var listener = new TcpListener(IPAddress.Parse("127.0.0.2"), 0);
-            listener.Start();
+            TcpListener listener = NmapXml.OpenPort("127.0.0.2");
             string nmapFile = Path.Combine(work, "nmap.xml");
             try
             {
