@@ -116,8 +116,9 @@ namespace CommunicationChannel
                 if (!File.Exists(hostFile)) { continue; }
                 string section = AgentSection((XmlElement)status.SelectSingleNode("/AgentStatus/Agent[@IP='" + ip.Trim() + "']"));
                 string setup = Path.Combine(ini.IniReadValue(section, "BINARYSTORAGE").Replace('\\', '/'), ini.IniReadValue(section, "EXETOINSTALL"));
-                string result = File.Exists(setup) ? "Success" : "Setup file not found: " + setup;
-                string version = File.Exists(setup) ? SetupVersion(section) : "";
+                bool found = File.Exists(setup);
+                string result = found ? "Success" : "Setup file not found: " + setup;
+                string version = found ? SetupVersion(section) : "";
                 // ReadLockFile ends each host file with "</host>" and a newline.
                 byte[] tail = System.Text.Encoding.UTF8.GetBytes("<DeployStatus RegID=\"\" Status=\"" + System.Security.SecurityElement.Escape(result) + "\" Version=\"" + version + "\"></DeployStatus>" + Environment.NewLine + "</host>" + Environment.NewLine);
                 using (var stream = new FileStream(hostFile, FileMode.Open, FileAccess.Write))

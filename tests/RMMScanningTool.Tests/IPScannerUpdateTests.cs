@@ -68,7 +68,7 @@ namespace RMMScanningTool.Tests
         public void UpdateReply_IsAnUpdateOnlyWithFiveFieldsStartingWith1()
         {
             var listener = new HttpListener();
-            string url = "http://127.0.0.1:" + FreePort() + "/";
+            string url = "http://127.0.0.1:" + PortalStandIn.FreePort() + "/";
             listener.Prefixes.Add(url);
             listener.Start();
             string reply = "";
@@ -104,15 +104,6 @@ namespace RMMScanningTool.Tests
             {
                 listener.Stop();
             }
-        }
-
-        static int FreePort()
-        {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         [Fact]

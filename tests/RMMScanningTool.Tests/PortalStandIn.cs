@@ -21,10 +21,7 @@ namespace RMMScanningTool.Tests
         public PortalStandIn()
         {
             Versions = Path.Combine(Path.GetDirectoryName(Store), "versions.ini");
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = FreePort();
             Url = "http://127.0.0.1:" + port;
             string script = Path.Combine(AppRunner.AppFolder, "..", "stubs", "portal", "portal.py");
             process = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" --port {1} --store \"{2}\" --versions \"{3}\"", script, port, Store, Versions)) { UseShellExecute = false });
@@ -34,6 +31,15 @@ namespace RMMScanningTool.Tests
                 catch (SocketException) { Thread.Sleep(100); }
             }
             throw new TimeoutException("the portal stand-in did not start");
+        }
+
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         /// <summary>What the get-all page answers.</summary>
