@@ -70,9 +70,13 @@ namespace ReadLockFile
             catch (Exception ex)
             {
                 // Any failure, including a missing folder permission or a locked file, is reported
-                // in a message box instead of being rethrown; streams opened before the failure
-                // are not closed here.
+                // in a message box instead of being rethrown.
                 MessageBox.Show("Error : " + ex.ToString());
+            }
+            finally
+            {
+                // A stream opened before a failure is closed, so the next entry can open the log.
+                if (_FileStream != null) { _FileStream.Dispose(); }
             }
         }
 

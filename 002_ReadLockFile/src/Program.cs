@@ -199,8 +199,8 @@ namespace ReadLockFile
                     StrLine = XMLReader.ReadLine();
                     // The scan output is read line by line, not as a document. This relies on each
                     // element sitting on its own line and on the exact line "</nmaprun>" ending
-                    // the run.
-                    while (StrLine != "</nmaprun>")
+                    // the run; a file cut short ends at its last line.
+                    while (StrLine != null && StrLine != "</nmaprun>")
                     {
                         StrLine = XMLReader.ReadLine();
                         if (StrLine != null)
@@ -216,7 +216,7 @@ namespace ReadLockFile
                                 subhost = StrLine;
                                 var osProperties = new List<HostInfo>();
                                 p.OsTagFound = false;
-                                while (StrLine != "</host>" && StrLine != "</runstats>")
+                                while (StrLine != null && StrLine != "</host>" && StrLine != "</runstats>")
                                 {
                                     StrLine = XMLReader.ReadLine();
 
@@ -467,7 +467,8 @@ namespace ReadLockFile
                 }
 
                 StrLine = XMLReader.ReadLine();
-                while (StrLine != "</nmaprun>")
+                // A file cut short ends at its last line.
+                while (StrLine != null && StrLine != "</nmaprun>")
                 {
                     StrLine = XMLReader.ReadLine();
                     if (StrLine != null)
@@ -476,7 +477,7 @@ namespace ReadLockFile
                         {
                             // Here a host section is read up to its "<tcptssequence>" line, which
                             // is where the collected OS block gets written out.
-                            while (StrLine != "<tcptssequence>" && StrLine != "</runstats>")
+                            while (StrLine != null && StrLine != "<tcptssequence>" && StrLine != "</runstats>")
                             {
                                 StrLine = XMLReader.ReadLine();
                                 if (StrLine != null)
@@ -647,7 +648,9 @@ namespace ReadLockFile
                         {
                             pr.CallDeployTool(p.strIP, p.strMACUserName, p.strMACPwd, p.strHostname, p.strReg32Path, p.strReg64Path, p.strRegKey, p.bRRFlag, strInstallStatus, strOSType, strOSName, strRegID, strVersion, strErrMsg);
                         }
-                        if (strOSType.ToString()=="Windows" && strErrMsg.ToString() != null)
+                        // A Windows guess that the agent check failed on is blanked, except for
+                        // the credential failure marked above.
+                        if (strOSType.ToString()=="Windows" && strErrMsg.ToString() != "" && !strErrMsg.ToString().Contains("The user name or password is incorrect"))
                         {
                             strOSType = new StringBuilder("");
                         }
@@ -755,6 +758,12 @@ namespace ReadLockFile
                 try { strIP = p.strIP.ToString(); }
                 catch (Exception) { }
                 cLog.WtiteToLog("WriteToFile", "ERR", "IP : " + strIP + " " + ex.Message);
+            }
+            finally
+            {
+                // After a failure the temp file's streams are closed here.
+                if (txtReader != null) { txtReader.Dispose(); }
+                if (FileWrite != null) { FileWrite.Dispose(); }
             }
         }
 
@@ -865,10 +874,10 @@ namespace ReadLockFile
                 if (oleRgKey != null)
                 {
                     objTemp = oleRgKey.GetValue(RegKey);
+                    oleRgKey.Close();
 
                     if (objTemp != null)
                     {
-                        oleRgKey.Close();
                         RegVal = objTemp.ToString();
                         return true;
                     }
@@ -885,7 +894,9 @@ namespace ReadLockFile
 
         static void GetSetupVersions()
         {
-            version = new SetupVersion();
+            // The versions are read into a copy and stored whole, so another worker never reads
+            // the shared field half reloaded.
+            SetupVersion setup = new SetupVersion();
             // version.ini is read from the folder that holds the executable. If it is missing, all
             // three versions stay null.
             string basefile = Path.GetDirectoryName(Application.ExecutablePath);
@@ -893,13 +904,15 @@ namespace ReadLockFile
 
             if (!File.Exists(filename))
             {
+                version = setup;
                 return;
             }
             IniManager objIni = new IniManager(filename);
 
-            version.WndSetupVersion = objIni.IniReadValue("AgentSetup", "DPMA");
-            version.LinuxSetupVersion = objIni.IniReadValue("AgentSetup", "LinuxAgent32");
-            version.MACSetupVersion = objIni.IniReadValue("AgentSetup", "MACAgent");
+            setup.WndSetupVersion = objIni.IniReadValue("AgentSetup", "DPMA");
+            setup.LinuxSetupVersion = objIni.IniReadValue("AgentSetup", "LinuxAgent32");
+            setup.MACSetupVersion = objIni.IniReadValue("AgentSetup", "MACAgent");
+            version = setup;
         }
 
         bool CompareVersion(string SrcVersion, string DestVersion)

@@ -28,6 +28,10 @@ namespace ReadLockFile
             {
                 return null;
             }
+            finally
+            {
+                objFramework.Close();
+            }
         }
 
         /// <summary>
@@ -40,6 +44,7 @@ namespace ReadLockFile
                 Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
                 Microsoft.Win32.RegistryKey objFramework = installedLocation.CreateSubKey(subKey);
                 objFramework.SetValue(KeyName.ToUpper(), Value);
+                objFramework.Close();
                 return true;
             }
             catch (Exception)
@@ -164,8 +169,10 @@ namespace ReadLockFile
                         {
                             GetKeyData = Convert.ToString(skey.GetValue(GetKeyValue));
                         }
+                        skey.Close();
                     }
                 }
+                objFramework.Close();
 
                 return GetKeyData;
             }

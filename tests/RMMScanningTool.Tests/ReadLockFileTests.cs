@@ -92,7 +92,9 @@ namespace RMMScanningTool.Tests
                 // no osclass at all
                 NmapXml.Host("127.0.0.13", "<hostnames>\n</hostnames>\n"),
                 // a device outside the three families is labelled by its class type
-                NmapXml.Host("127.0.0.14", NmapXml.OsClass("HP printer", "specialized", "HP", "embedded", 97))));
+                NmapXml.Host("127.0.0.14", NmapXml.OsClass("HP printer", "specialized", "HP", "embedded", 97)),
+                // a Windows host keeps its type where the agent check reports no error
+                NmapXml.Host("127.0.0.15", NmapXml.OsClass("Microsoft Windows 10", "general purpose", "Microsoft", "Windows", 97))));
             string outFolder = NewOutFolder();
 
             AppRunner.Run("ReadLockFile.exe", work, ScanArgs("SCAN_PING", outFolder, nmapFile));
@@ -110,6 +112,25 @@ namespace RMMScanningTool.Tests
             XmlElement device = Agent(Path.Combine(outFolder, "127.0.0.14.xml"));
             Assert.Equal("Other Device", device.GetAttribute("OSType"));
             Assert.Equal("", device.GetAttribute("ErrMsg"));
+            Assert.Equal("Windows", Agent(Path.Combine(outFolder, "127.0.0.15.xml")).GetAttribute("OSType"));
+        }
+
+        [Fact]
+        public void ScanPing_AndScanPingOs_OnAFileCutShort_EndWithTheHostsItHolds()
+        {
+            string whole = NmapXml.Run(NmapXml.Host("127.0.0.31", "<hostnames>\n</hostnames>\n"), NmapXml.Host("127.0.0.32", ""));
+            string nmapFile = Path.Combine(work, "cut.xml");
+            File.WriteAllText(nmapFile, whole.Substring(0, whole.IndexOf("<address addr=\"127.0.0.32\"")));
+            string outFolder = NewOutFolder();
+
+            AppRunner.Run("ReadLockFile.exe", work, ScanArgs("SCAN_PING", outFolder, nmapFile));
+            AppRunner.Run("ReadLockFile.exe", work, ScanArgs("SCAN_PINGOS", outFolder, nmapFile));
+
+            Assert.NotNull(Agent(Path.Combine(outFolder, "127.0.0.31.xml")));
+            Assert.False(File.Exists(Path.Combine(outFolder, "127.0.0.32.xml")));
+            var status = new XmlDocument();
+            status.Load(Path.Combine(outFolder, "AgentStatus.xml"));
+            Assert.Equal(new[] { "127.0.0.31" }, status.DocumentElement.SelectNodes("Agent").Cast<XmlElement>().Select(a => a.GetAttribute("IP")));
         }
 
         [Fact]
