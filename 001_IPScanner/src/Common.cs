@@ -32,8 +32,10 @@ namespace IPScanner {
                 objFile.WriteLine(strData);
                 objFile.Close();
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                Declarations.lm.WriteToLog("Common", "WriteDataFile", LogManager.MessageType.ERR, ex.Message);
+            }
         }
 
         public static string FormatBytes(long LBytes)

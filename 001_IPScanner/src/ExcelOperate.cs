@@ -159,14 +159,14 @@ namespace IPScanner
             {
                 // Both streams use FileShare.ReadWrite, which lets the second open on the same
                 // path succeed.
-                fileWriter = new FileStream(filePath, fileMode, FileAccess.ReadWrite, FileShare.ReadWrite);
+                fileReader = new FileStream(filePath, fileMode, FileAccess.ReadWrite, FileShare.ReadWrite);
                 if (Path.GetExtension(filePath) == ".xlsx")
                 {
-                    workBook = new XSSFWorkbook(fileWriter);
+                    workBook = new XSSFWorkbook(fileReader);
                 }
                 else
                 {
-                    workBook = new HSSFWorkbook(fileWriter);
+                    workBook = new HSSFWorkbook(fileReader);
                 }
 
                 if (invoke != null)
@@ -243,14 +243,18 @@ namespace IPScanner
                     DataTable data = new DataTable(sheet.SheetName);
 
                     //第一行数据为列名
-                    var row = sheet.GetRow(0);
+                    // The first used row holds the names; an empty sheet has none and gives an
+                    // empty table.
+                    var row = sheet.GetRow(sheet.FirstRowNum);
 
                     //最后一列名的标号 即总的列数
-                    var cellCount = row.LastCellNum;
+                    var cellCount = row == null ? 0 : row.LastCellNum;
+                    // The table column made for each sheet column that has a header name.
+                    var columns = new Dictionary<int, DataColumn>();
 
                     // LastCellNum is one past the last cell index. With cells A to C it is 3, so j
                     // runs from 0 to 2. Header cells whose string value is null add no column.
-                    for (var j = row.FirstCellNum; j < cellCount; ++j)
+                    for (var j = row == null ? 0 : row.FirstCellNum; j < cellCount; ++j)
                     {
                         var cellName = row.GetCell(j)?.StringCellValue;
                         if (cellName != null)
@@ -261,6 +265,7 @@ namespace IPScanner
                             if (!isFirstRowColumn)
                                 column = new DataColumn();
                             data.Columns.Add(column);
+                            columns[j] = column;
                         }
                     }
                     //数据起始行的标号
@@ -277,10 +282,11 @@ namespace IPScanner
                         for (int j = sheetRow.FirstCellNum; j < cellCount; ++j)
                         {
                             var cell = sheetRow.GetCell(j);
-                            if (cell != null)
+                            // A cell under a header without a name has no column and is skipped.
+                            if (cell != null && columns.ContainsKey(j))
                             {
                                 var value = this.GetCellValue(cell);
-                                dataRow[j] = value;
+                                dataRow[columns[j]] = value;
                             }
                         }
                         data.Rows.Add(dataRow);

@@ -21,10 +21,16 @@ namespace IPScanner
           int nWidthEllipse,
           int nHeightEllipse);
 
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public FrmAddCrd()
         {
             InitializeComponent();
-            this.Region = (Region)Region.FromHrgn(FrmAddCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15));
+            IntPtr hRgn = FrmAddCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15);
+            this.Region = (Region)Region.FromHrgn(hRgn);
+            // FromHrgn copies the region, so its handle is deleted here.
+            FrmAddCrd.DeleteObject(hRgn);
         }
 
         public FrmAddCrd(string p)
@@ -35,7 +41,10 @@ namespace IPScanner
             InitializeComponent();
             // The region is computed from the size InitializeComponent just set, so it must follow
             // that call. With no border, the 15 px ellipse rounds all four corners.
-            this.Region = (Region)Region.FromHrgn(FrmAddCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15));
+            IntPtr hRgn = FrmAddCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15);
+            this.Region = (Region)Region.FromHrgn(hRgn);
+            // FromHrgn copies the region, so its handle is deleted here.
+            FrmAddCrd.DeleteObject(hRgn);
         }
 
         private void FrmAddCrd_Load(object sender, EventArgs e)

@@ -1196,6 +1196,10 @@ namespace IPScanner
                 setEnableCheckForUpdate(true);
                 this.dgvIPScanned.Columns[0].IsVisible = true;
                 this.dgvIPScanned.Columns["Description"].Width = this.dgvIPScanned.Columns["Description"].Width - 100;
+                // Nothing was started, so the form is given back as a finished run leaves it.
+                EnableLeftPanel();
+                SetBtnText("Start scan");
+                EnableButtons();
             }
         }
 
@@ -1245,7 +1249,13 @@ namespace IPScanner
                     }
                 }
                 setEnableCheckForUpdate(true);
-                this.dgvIPScanned.Columns[0].IsVisible = true;
+                // The grid's columns are changed on the UI thread. Description gives back the 100
+                // it was widened by when the scan started.
+                this.Invoke(new MethodInvoker(delegate ()
+                {
+                    this.dgvIPScanned.Columns[0].IsVisible = true;
+                    this.dgvIPScanned.Columns["Description"].Width = this.dgvIPScanned.Columns["Description"].Width - 100;
+                }));
             }
             catch (Exception ex)
             {
@@ -1336,9 +1346,12 @@ namespace IPScanner
                     EnableLeftPanel();
                     EnableActionBtn(true);
                     this.setEnableCheckForUpdate(true);
-                    this.dgvIPScanned.Columns[0].IsVisible = true;
-                    // Undoes the +100 applied when the deployment started.
-                    this.dgvIPScanned.Columns["Description"].Width = this.dgvIPScanned.Columns["Description"].Width - 100;
+                    // Undoes the +100 applied when the deployment started, on the UI thread.
+                    this.Invoke(new MethodInvoker(delegate ()
+                    {
+                        this.dgvIPScanned.Columns[0].IsVisible = true;
+                        this.dgvIPScanned.Columns["Description"].Width = this.dgvIPScanned.Columns["Description"].Width - 100;
+                    }));
                 }
             }
             catch (Exception ex)

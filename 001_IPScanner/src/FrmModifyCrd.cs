@@ -24,10 +24,16 @@ namespace IPScanner
           int nWidthEllipse,
           int nHeightEllipse);
 
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public FrmModifyCrd()
         {
             InitializeComponent();
-            this.Region = (Region)Region.FromHrgn(FrmModifyCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15));
+            IntPtr hRgn = FrmModifyCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15);
+            this.Region = (Region)Region.FromHrgn(hRgn);
+            // FromHrgn copies the region, so its handle is deleted here.
+            FrmModifyCrd.DeleteObject(hRgn);
         }
 
         private void FrmModifyCrd_Load(object sender, EventArgs e)

@@ -23,6 +23,9 @@ namespace IPScanner
           int nWidthEllipse,
           int nHeightEllipse
         );
+
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
         #endregion
 
         public FrmPortDet()
@@ -30,7 +33,10 @@ namespace IPScanner
             InitializeComponent();
             // The rounded region uses the size at construction with 15 px corner ellipses, and it
             // does not follow later resizes.
-            Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 15, 15));//for rounded form 
+            IntPtr hRgn = CreateRoundRectRgn(0, 0, Width, Height, 15, 15);
+            Region = Region.FromHrgn(hRgn);//for rounded form 
+            // FromHrgn copies the region, so its handle is deleted here.
+            DeleteObject(hRgn);
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -292,6 +298,10 @@ namespace IPScanner
                                     {
                                         strPortId = portnd.Attributes["portid"].Value;
                                         strProtocol = portnd.Attributes["protocol"].Value;
+                                        // Each port shows its own state and service, empty when
+                                        // the port has none.
+                                        string strPortState = string.Empty;
+                                        strService = string.Empty;
 
                                         foreach (XmlNode servnd in portnd.ChildNodes)
                                         {
@@ -299,13 +309,14 @@ namespace IPScanner
                                             {
                                                 strService = servnd.Attributes["name"].Value;
                                             }
+                                            else if (servnd.Name == "state")
+                                            {
+                                                strPortState = servnd.Attributes["state"].Value;
+                                            }
 
                                         }
 
-                                        // The State column takes the host status read so far, so
-                                        // every row shows the same value, and it is empty if
-                                        // status comes after ports in the file.
-                                        dtPortsDetails.Rows.Add(new object[] { strPortId, strProtocol, strState, strService, DBNull.Value });
+                                        dtPortsDetails.Rows.Add(new object[] { strPortId, strProtocol, strPortState, strService, DBNull.Value });
                                     }
                                 }
                             }

@@ -27,6 +27,9 @@ namespace IPScanner
     int nHeightEllipse
 );
 
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public FrmSchedule()
         {
             InitializeComponent();
@@ -34,7 +37,10 @@ namespace IPScanner
             // region is 20 pixels taller than the form, so its bottom corners fall outside the
             // window and only the top corners look rounded. This must run after
             // InitializeComponent so that Width and Height hold the designed size.
-            this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, this.Width, this.Height + 20, 15, 15));
+            IntPtr hRgn = CreateRoundRectRgn(0, 0, this.Width, this.Height + 20, 15, 15);
+            this.Region = Region.FromHrgn(hRgn);
+            // FromHrgn copies the region, so its handle is deleted here.
+            DeleteObject(hRgn);
         }
 
         #endregion
@@ -84,13 +90,13 @@ namespace IPScanner
 
                 // Gaps are plain differences in hours of the day. For example, a scan at 09:00
                 // with a custom time of 10:30 gives 1.5 and is rejected, while 11:00 gives exactly
-                // 2 and is accepted. The second custom time is compared with the first custom
-                // time, not with the scan time.
+                // 2 and is accepted. The second custom time is compared with both the first custom
+                // time and the scan time.
                 if (Math.Abs(vdomtvalCustom1.TotalHours - vdomtvalScanTime.TotalHours) < 2)
                 {
                     vstrValidationMessage += "Please specify minimum 2 hours interval for custom option.";
                 }
-                else if (dtpCustom2.Visible && Math.Abs(vdomtvalCustom2.TotalHours - vdomtvalCustom1.TotalHours) < 2)
+                else if (dtpCustom2.Visible && (Math.Abs(vdomtvalCustom2.TotalHours - vdomtvalCustom1.TotalHours) < 2 || Math.Abs(vdomtvalCustom2.TotalHours - vdomtvalScanTime.TotalHours) < 2))
                 {
                     vstrValidationMessage += "Please specify minimum 2 hours interval for custom option.";
                 }

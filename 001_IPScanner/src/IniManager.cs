@@ -141,7 +141,7 @@ namespace IPScanner
             // An empty section gives one empty string.
             for (int i = 0; i < ((long)bytesReturned - 1); i++)
             {
-                sb.Append((char)Marshal.ReadByte(new IntPtr((uint)pBuffer + i)));
+                sb.Append((char)Marshal.ReadByte(IntPtr.Add(pBuffer, i)));
             }
             }
             catch

@@ -152,7 +152,7 @@ namespace IPScanner
 
 
             FrmCredential frm = new FrmCredential();
-            if (ActiveMdiChild.Name != frm.Name)
+            if (ActiveMdiChild == null || ActiveMdiChild.Name != frm.Name)
             {
                 frm.MdiParent = this;
                 frm.WindowState = FormWindowState.Maximized;
@@ -214,7 +214,7 @@ namespace IPScanner
         {
             FrmIPScan frm = new FrmIPScan();
 
-            if (ActiveMdiChild.Name != frm.Name)
+            if (ActiveMdiChild != null && ActiveMdiChild.Name != frm.Name)
             {
                 //Reset credentials before switching the child window
                 Declarations.Mac_Username = String.Empty;

@@ -727,6 +727,9 @@ namespace IPScanner
             catch (Exception objEx)
             {
                 Declarations.lm.WriteToLog("ScheduleManager.cs", "GetSchDetails", LogManager.MessageType.ERR, objEx.Message);
+                // A reply that cannot be read stops the caller before it overwrites the stored
+                // credentials with empty values.
+                throw;
             }
         }
 

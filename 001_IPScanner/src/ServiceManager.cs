@@ -24,6 +24,7 @@ namespace IPScanner
                 service.WaitForStatus(ServiceControllerStatus.Running, timeout);
             }
             catch { }
+            finally { service.Dispose(); }
         }
 
         public static void StopService(string serviceName, int timeoutMilliseconds)
@@ -37,6 +38,7 @@ namespace IPScanner
                 service.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
             }
             catch { }
+            finally { service.Dispose(); }
         }
 
         public static void RestartService(string serviceName, int timeoutMilliseconds)
@@ -49,8 +51,12 @@ namespace IPScanner
                 int millisec1 = Environment.TickCount;
                 TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
 
-                service.Stop();
-                service.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+                // A service that is already stopped is only started.
+                if (service.Status != ServiceControllerStatus.Stopped)
+                {
+                    service.Stop();
+                    service.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+                }
 
                 // count the rest of the timeout
                 int millisec2 = Environment.TickCount;
@@ -63,6 +69,7 @@ namespace IPScanner
                 service.WaitForStatus(ServiceControllerStatus.Running, timeout);
             }
             catch { }
+            finally { service.Dispose(); }
         }
     }
 }

@@ -36,11 +36,10 @@ namespace IPScanner
                 }
 
                 //Convert string to byte[]
-                byte[] byteArray = UTF8Encoding.ASCII.GetBytes(data);
+                byte[] byteArray = UTF8Encoding.UTF8.GetBytes(data);
 
                 req.Method = "POST";
-                // ASCII gives one byte per character, so this equals data.Length and matches the
-                // bytes written below.
+                // The length is the count of UTF-8 bytes written below, not of characters.
                 req.ContentLength = byteArray.Length;
                 req.ContentType = "text/xml; encoding='utf-8'";
 
@@ -120,7 +119,7 @@ namespace IPScanner
                 Declarations.lm.WriteToLog("WebpostManager", "HttpWebpostData", LogManager.MessageType.MSG, "Webpost String :: " + GetBase64Decoded(data));
 
                 //Convert string to byte[]
-                byte[] byteArray = UTF8Encoding.ASCII.GetBytes(data);
+                byte[] byteArray = UTF8Encoding.UTF8.GetBytes(data);
 
                 req.Method = "POST";
                 req.ContentLength = byteArray.Length;

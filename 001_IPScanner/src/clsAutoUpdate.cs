@@ -33,7 +33,7 @@ namespace IPScanner
 
         public void HideFromAddRemoveProgram()
         {
-            if (!RegManager.WriteReg(Registry.LocalMachine, Reg32BitPath, "SystemComponent", 0x01))
+            if (!RegManager.WriteReg(Registry.LocalMachine, clsIsWow64Bit.Is64Bit() ? Reg64BitPath : Reg32BitPath, "SystemComponent", 0x01))
             {
                 Declarations.lm.WriteToLog("clsAutoUpdate.cs", "HideFromAddRemoveProgram", LogManager.MessageType.ERR, "Failed to hide RST from AddRemove Program panel.");
             }
@@ -138,8 +138,9 @@ namespace IPScanner
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Declarations.lm.WriteToLog("clsAutoUpdate.cs", "IsUpdateRequired", LogManager.MessageType.ERR, "Exception occurred : " + ex.Message);
                 bReturn = false;
             }
 
@@ -218,8 +219,9 @@ namespace IPScanner
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Declarations.lm.WriteToLog("clsAutoUpdate.cs", "IsSetupUpdtRequired", LogManager.MessageType.ERR, "Exception occurred : " + ex.Message);
                 bReturn = false;
             }
 
@@ -252,6 +254,8 @@ namespace IPScanner
                 {
                     Declarations.lm.WriteToLog("clsAutoUpdate.cs", "CallAutoUpdate", LogManager.MessageType.MSG, "Autoupdate binary not found.");
                 }
+                // Only the updater's PID is kept; its process handle is released here.
+                oProc.Dispose();
             }
             catch (Exception ex)
             {

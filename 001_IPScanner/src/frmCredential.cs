@@ -280,6 +280,8 @@ namespace IPScanner {
                         Declarations.GlbTime = String.Empty;
                         Declarations.GlbRptFlag = false;
                         Declarations.GlbInterval = String.Empty;
+                        Declarations.GlbCustomTime1 = String.Empty;
+                        Declarations.GlbCustomTime2 = String.Empty;
                     }
                 }
             } catch (Exception ex) {

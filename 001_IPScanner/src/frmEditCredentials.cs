@@ -60,13 +60,19 @@ namespace IPScanner
             int nHeightEllipse // height of ellipse
         );
 
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         clsTheme objTheme = new clsTheme();
         public FrmEditCredentials()
         {
             InitializeComponent();
             // The rounded region is computed once from the size at construction time and does not
             // follow later resizing.
-            Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width + 5, Height + 10, 15, 15));
+            IntPtr hRgn = CreateRoundRectRgn(0, 0, Width + 5, Height + 10, 15, 15);
+            Region = Region.FromHrgn(hRgn);
+            // FromHrgn copies the region, so its handle is deleted here.
+            DeleteObject(hRgn);
         }
 
         private void FrmEditCredentials_Load(object sender, EventArgs e)
@@ -272,7 +278,7 @@ namespace IPScanner
                 {
                     strValidationMessage += "Please specify minimum 2 hours interval for custom option.";
                 }
-                else if(dtpCustom2.Visible && (Math.Abs(tsCustom2.TotalHours - tsCustom1.TotalHours) < 2))
+                else if(dtpCustom2.Visible && (Math.Abs(tsCustom2.TotalHours - tsCustom1.TotalHours) < 2 || Math.Abs(tsCustom2.TotalHours - ts.TotalHours) < 2))
                 {
                     strValidationMessage += "Please specify minimum 2 hours interval for custom option.";
                 }
@@ -418,6 +424,7 @@ namespace IPScanner
         {
             FrmModifyCrd objFrmModifyCrd= new FrmModifyCrd();
             objFrmModifyCrd.ShowDialog();
+            objFrmModifyCrd.Dispose();
         }
 
         protected override void Dispose(bool disposing)

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IPScanner;
+using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -108,6 +109,32 @@ namespace RMMScanningTool.Tests
             Assert.Equal(new byte[] { 0xD0, 0xCF }, File.ReadAllBytes(Path.Combine(work, "a.xls")).Take(2));
             Assert.Equal(new byte[] { (byte)'P', (byte)'K' }, File.ReadAllBytes(Path.Combine(work, "b.xlsx")).Take(2));
             Assert.Equal("127.0.0.9", ReadBack(Path.Combine(work, "b.xlsx"))[1][0]);
+        }
+
+        [Fact]
+        public void ExcelRead_TakesTheTableWhereItStarts_AndAnEmptySheetAsEmpty()
+        {
+            string file = Path.Combine(work, "read.xls");
+            var book = new HSSFWorkbook();
+            // The table starts at B2 and its header has a gap in C.
+            ISheet hosts = book.CreateSheet("Hosts");
+            IRow header = hosts.CreateRow(1);
+            header.CreateCell(1).SetCellValue("IP");
+            header.CreateCell(3).SetCellValue("Status");
+            IRow host = hosts.CreateRow(2);
+            host.CreateCell(1).SetCellValue("127.0.0.9");
+            host.CreateCell(2).SetCellValue("x");
+            host.CreateCell(3).SetCellValue("Online");
+            book.CreateSheet("Empty");
+            using (FileStream stream = File.Create(file)) { book.Write(stream); }
+            var excel = new ExcelOperate();
+
+            DataTable table = excel.Read(file, "Hosts").Tables[0];
+            DataTable empty = excel.Read(file, "Empty").Tables[0];
+
+            Assert.Equal(new[] { "IP", "Status" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { "127.0.0.9", "Online" }, table.Rows.Cast<DataRow>().Single().ItemArray);
+            Assert.Equal(0, empty.Columns.Count + empty.Rows.Count);
         }
 
         [Fact]

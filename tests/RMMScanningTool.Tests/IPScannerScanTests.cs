@@ -161,7 +161,8 @@ namespace RMMScanningTool.Tests
             string folder = LastScan("127.0.0.51", "127.0.0.51", NmapXml.Run(NmapXml.Host("127.0.0.51",
                 "<ports><extraports state=\"closed\" count=\"998\">\n</extraports>\n"
                 + "<port protocol=\"tcp\" portid=\"22\"><state state=\"open\" reason=\"syn-ack\" reason_ttl=\"64\"/><service name=\"ssh\" method=\"table\" conf=\"3\"/></port>\n"
-                + "<port protocol=\"tcp\" portid=\"80\"><state state=\"open\" reason=\"syn-ack\" reason_ttl=\"64\"/><service name=\"http\" method=\"table\" conf=\"3\"/></port>\n"
+                // a port's own state, and no service where it has none
+                + "<port protocol=\"tcp\" portid=\"80\"><state state=\"filtered\" reason=\"no-response\" reason_ttl=\"0\"/></port>\n"
                 + "</ports>\n")));
             IPScannerApp.WithMainWindow(main =>
             {
@@ -177,7 +178,7 @@ namespace RMMScanningTool.Tests
                     state = Ui.Get<Label>(details, "lblStateValue").Text;
                     open = Ui.Get<Label>(details, "lblOpenValue").Text;
                     closed = Ui.Get<Label>(details, "lblClosedValue").Text;
-                    ports = Ui.Get<RadGridView>(details, "dgvportsdet").Rows.Cast<GridViewRowInfo>().Select(r => r.Cells[0].Value + "/" + r.Cells[3].Value).ToArray();
+                    ports = Ui.Get<RadGridView>(details, "dgvportsdet").Rows.Cast<GridViewRowInfo>().Select(r => r.Cells[0].Value + "/" + r.Cells[2].Value + "/" + r.Cells[3].Value).ToArray();
                     details.Close();
                 }))
                 {
@@ -187,7 +188,7 @@ namespace RMMScanningTool.Tests
                 Assert.Equal("up", state);
                 Assert.Equal("2", open);
                 Assert.Equal("998", closed);
-                Assert.Equal(new[] { "22/ssh", "80/http" }, ports);
+                Assert.Equal(new[] { "22/open/ssh", "80/filtered/" }, ports);
             });
         }
 

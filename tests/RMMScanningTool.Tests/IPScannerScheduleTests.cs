@@ -34,7 +34,7 @@ namespace RMMScanningTool.Tests
         }
 
         /// <summary>Add schedule details for the range, filled in and saved; its messages come back.</summary>
-        static string[] AddSchedule(FrmIPScan scan, string start, string end, string frequency, int hour, int minute, int[] days = null, string interval = null)
+        static string[] AddSchedule(FrmIPScan scan, string start, string end, string frequency, int hour, int minute, int[] days = null, string interval = null, int[] customHours = null)
         {
             // A schedule's file is named after the second it is made in.
             Ui.Pump(1100);
@@ -50,6 +50,11 @@ namespace RMMScanningTool.Tests
                     {
                         Ui.Get<RadCheckBox>(form, "chkRecur").Checked = true;
                         Ui.Get<ComboBox>(form, "cboInterval").SelectedItem = interval;
+                    }
+                    for (int i = 0; i < (customHours ?? new int[0]).Length; i++)
+                    {
+                        if (i == 1) { Ui.Call(form, "lnkAddAnotherTime_LinkClicked", null, null); }
+                        Ui.Get<DateTimePicker>(form, "dtpCustom" + (i + 1)).Value = DateTime.Today.AddHours(customHours[i]);
                     }
                     Ui.Click(form, "btnSave_Click");
                     if (!form.IsDisposed) { form.Close(); }
@@ -142,6 +147,46 @@ namespace RMMScanningTool.Tests
                 Assert.Equal(new[] { "127.0.0.10-127.0.0.20 Weekly", "127.0.0.2-127.0.0.6 Daily" },
                     grid.Rows.Cast<GridViewRowInfo>().Select(r => r.Cells[1].Value + "-" + r.Cells[2].Value + " " + r.Cells[5].Value).OrderBy(s => s));
                 Assert.All(ScheduleFiles(), f => Assert.Equal("portaluser", new IniManager(f).IniReadValue("SETTING", "USERNAME")));
+            });
+        }
+
+        [Fact]
+        public void CredentialsMenu_KeepsTheStoredCredentials_WhenThePortalsReplyCannotBeRead()
+        {
+            WithScanScreen((main, scan) =>
+            {
+                AddSchedule(scan, "127.0.0.2", "127.0.0.6", "Daily", 7, 0);
+                // A control character makes the get-all reply XML that cannot be read.
+                File.WriteAllText(portal.Store, File.ReadAllText(portal.Store).Replace("\"user1\"", "\"user\\u0001\""));
+
+                OpenCredentials(main);
+
+                Assert.Equal("user1", new IniManager(ScheduleFiles().Single()).IniReadValue("SETTING", "USERNAME"));
+            });
+        }
+
+        [Fact]
+        public void EditSchedule_ShowsTheCustomTimesOfThatScheduleOnly()
+        {
+            WithScanScreen((main, scan) =>
+            {
+                AddSchedule(scan, "127.0.0.2", "127.0.0.6", "Daily", 8, 0, null, "Custom", new[] { 12, 16 });
+                AddSchedule(scan, "127.0.0.10", "127.0.0.20", "Daily", 19, 0, null, "Custom", new[] { 22 });
+                RadGridView grid = CredentialGrid(OpenCredentials(main));
+                var secondTimeShown = new System.Collections.Generic.List<bool>();
+                foreach (string start in new[] { "127.0.0.2", "127.0.0.10" })
+                {
+                    using (Ui.WhenShown<FrmEditCredentials>(edit =>
+                    {
+                        secondTimeShown.Add(Ui.Get<DateTimePicker>(edit, "dtpCustom2").Visible);
+                        edit.Close();
+                    }))
+                    {
+                        Ui.ClickCell(grid, grid.Rows.Cast<GridViewRowInfo>().ToList().FindIndex(r => (string)r.Cells[1].Value == start), 1);
+                    }
+                }
+
+                Assert.Equal(new[] { true, false }, secondTimeShown);
             });
         }
 

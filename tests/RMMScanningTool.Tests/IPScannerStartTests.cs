@@ -52,6 +52,24 @@ namespace RMMScanningTool.Tests
         }
 
         [Fact]
+        public void ScanAndCredentialsMenus_WithNoWindowOpen_OpenTheCredentials()
+        {
+            IPScannerApp.WithMainWindow(main =>
+            {
+                IPScannerApp.ScanScreen(main).Close();
+                Ui.Pump();
+                using (new MessageBoxes())
+                {
+                    Ui.Click(main, "scanToolStripMenuItem_Click");
+                    Ui.Click(main, "credentialsToolStripMenuItem_Click");
+                    Ui.Pump();
+                }
+
+                Assert.True(main.MdiChildren.OfType<FrmCredential>().Single().Visible);
+            });
+        }
+
+        [Fact]
         public void AddSubnet_SavesEachRangeWithItsPasswordEncrypted_AndRefusesABlankUser()
         {
             IPScannerApp.WithMainWindow(main =>
@@ -67,6 +85,7 @@ namespace RMMScanningTool.Tests
                 string stored = ini.IniReadValue("127.0.0.2 to 127.0.0.6", "Password");
                 Assert.NotEqual("secret1", stored);
                 Assert.Equal("secret1", new clsEncDecAE256().DecryptString(stored));
+                Assert.Contains("UserName=user1", ini.ReadSection("127.0.0.2 to 127.0.0.6"));
                 Assert.Equal(new[] { "127.0.0.2 to 127.0.0.6", "127.0.0.10 to 127.0.0.20" }, IPScannerApp.RangeLinks(scan).Select(l => l.Text.Trim()));
 
                 IPScannerApp.EnterRange(scan, "127.0.0.30", "127.0.0.40", @"domain\username", "secret3");
