@@ -13,11 +13,11 @@ namespace ReadLockFile
     class CLog
     {
         public static string LogFileName = "ReadLockFile.log";
-        public static string Separater = "=================================================================================";
+        public static string Separator = "=================================================================================";
         /// <summary>
         /// Log 파일 저장
         /// </summary>
-        public void WtiteToLog(string Fun, string Type, string Msg)
+        public void WriteToLog(string Fun, string Type, string Msg)
         {
             FileStream _FileStream = null;
             StreamWriter _StreamWriter = null;
@@ -54,7 +54,7 @@ namespace ReadLockFile
                     _StreamWriter.WriteLine(Environment.NewLine);
 
                     _StreamWriter.WriteLine("DateTime" + "\t" + "FunName" + "\t" + "Type" + "\t" + "Msg");
-                    _StreamWriter.WriteLine(Separater + Environment.NewLine);
+                    _StreamWriter.WriteLine(Separator + Environment.NewLine);
                 }
 
                 // Each entry is DateTime, function, type and message separated by tabs, matching

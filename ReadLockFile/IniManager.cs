@@ -5,7 +5,6 @@ using System.Text;
 namespace ReadLockFile
 {
     using System.Runtime.InteropServices;
-    using System.Text;
 
     /// <summary>
     /// Thin wrapper over the kernel32 profile functions for one INI file given by path.
@@ -56,7 +55,7 @@ namespace ReadLockFile
 
                 // Values longer than 254 characters are truncated, since the buffer holds 255
                 // including the terminating null; a missing key yields an empty string.
-                int result = GetPrivateProfileString(Section, Key, "", buffer, 255, this.path);
+                GetPrivateProfileString(Section, Key, "", buffer, 255, this.path);
 
                 return buffer.ToString();
             }
@@ -85,15 +84,13 @@ namespace ReadLockFile
                     Marshal.FreeCoTaskMem(pReturnedString);
                     return null;
                 }
-                string bstr = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned).ToString();
+                string bstr = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned);
 
                 Marshal.FreeCoTaskMem(pReturnedString);
 
                 // Dropping the last character removes the final terminator so Split does not yield
                 // a trailing empty name.
-                string[] sections = bstr.Substring(0, bstr.Length - 1).Split('\0');
-
-                return sections;
+                return bstr.Substring(0, bstr.Length - 1).Split('\0');
             }
             catch
             {
@@ -116,11 +113,9 @@ namespace ReadLockFile
                 for (int i = 0; i < (long)bytesReturned - 1; i++)
                     sb.Append((char)Marshal.ReadByte(IntPtr.Add(pReturnedString, i)));
 
-                string bstr;
-                bstr = sb.ToString();
                 // Each element is a "key=value" line; an empty section yields a single empty
                 // string.
-                return bstr.Split('\0');
+                return sb.ToString().Split('\0');
             }
             catch
             {

@@ -24,8 +24,8 @@ namespace ReadLockFile
         static CheckStatus cs;
         public static string LocalIP;
 
-        static object _object = new object();
-        static object _object1 = new Object();
+        static object _completeThreadLock = new object();
+        static object _statusWriterLock = new Object();
         public static FileStream StatusWrite = null;
         public static StreamWriter StatusWriter = null;
         public static SetupVersion version;
@@ -79,8 +79,7 @@ namespace ReadLockFile
         {
             Params p = new Params();
             CLog cLog = new CLog();
-            cLog.WtiteToLog("Main", "MSG", "Started");
-            Program pr = new Program();
+            cLog.WriteToLog("Main", "MSG", "Started");
 
             // Only one copy runs at a time: a second process with the same name exits at once,
             // before any arguments are read or any files are touched.
@@ -108,9 +107,7 @@ namespace ReadLockFile
             FileStream fileStreamWriter = null;
             string StrLine = string.Empty;
             string strIP = string.Empty;
-            string strFileName = string.Empty;
             string strReadFrom = string.Empty;
-            string strTemp = string.Empty;
             string subhost = string.Empty;
             string strStatusWriterPath = string.Empty;
             string strStatusFilePath = string.Empty;
@@ -171,7 +168,7 @@ namespace ReadLockFile
                             break;
                         }
                     }
-                    cLog.WtiteToLog("Main", "MSG", "Probe IP : " + LocalIP);
+                    cLog.WriteToLog("Main", "MSG", "Probe IP : " + LocalIP);
 
                     strStatusWriterPath = p.strXMLPath + @"\temp";
                     if (!Directory.Exists(strStatusWriterPath)) { Directory.CreateDirectory(strStatusWriterPath);  }
@@ -229,7 +226,6 @@ namespace ReadLockFile
                                             // \temp and the final file that the worker moves it
                                             // to.
                                             strIP = StrLine.Split('"')[1];
-                                            strFileName = p.strXMLPath + @"\" + strIP + ".xml";
                                             strReadFrom = p.strXMLPath + @"\temp\" + strIP + ".xml";
                                             fileStreamWriter = new FileStream(strReadFrom, FileMode.Create, FileAccess.Write, FileShare.ReadWrite, 4096);
                                             XMLWriter = new StreamWriter(fileStreamWriter);
@@ -403,7 +399,7 @@ namespace ReadLockFile
                                     }
                                 }
                             }
-                            if (XMLWriter != null && XMLWriter != null) { XMLWriter.Close(); }
+                            if (XMLWriter != null) { XMLWriter.Close(); }
                         }
 
                         Thread.Sleep(100);
@@ -425,11 +421,11 @@ namespace ReadLockFile
                     if (XMLReader != null) { XMLReader.Close(); }
                     if (FileRead != null) { FileRead.Close(); }
                 }
-                cLog.WtiteToLog("Main", "MSG", "Readlock Finsihed");
+                cLog.WriteToLog("Main", "MSG", "Readlock Finsihed");
             }
             catch (Exception ex)
             {
-                cLog.WtiteToLog("Main", "ERR", ex.Message);
+                cLog.WriteToLog("Main", "ERR", ex.Message);
             }
         }
 
@@ -439,13 +435,11 @@ namespace ReadLockFile
         /// </summary>
         static bool UpdateXML(StringBuilder XMLPath, StringBuilder nmapXMLPath)
         {
-            Program pr = new Program();
             CLog cLog = new CLog();
             FileStream FileRead = null;
             StreamReader XMLReader = null;
             StreamWriter XMLWriter = null;
             FileStream SourceXML = null;
-            FileStream fileStreamWriter = null;
             FileStream f = null;
             StreamReader txtReader = null;
 
@@ -453,7 +447,6 @@ namespace ReadLockFile
             string strPath = string.Empty;
             string StrLine = string.Empty;
 
-            string siLine = string.Empty;
             string strTemp = string.Empty;
             bool updateFlag = false;
             try
@@ -541,7 +534,7 @@ namespace ReadLockFile
                                 }
                             }
                         }
-                        if (XMLWriter != null && XMLWriter != null) { XMLWriter.Close(); }
+                        if (XMLWriter != null) { XMLWriter.Close(); }
                     }
 
                     Thread.Sleep(100);
@@ -549,7 +542,7 @@ namespace ReadLockFile
             }
             catch (Exception ex)
             {
-                cLog.WtiteToLog("UpdateXML", "ERR", ex.Message);
+                cLog.WriteToLog("UpdateXML", "ERR", ex.Message);
             }
             finally
             {
@@ -571,7 +564,6 @@ namespace ReadLockFile
             Params p = (Params)str;
             StringBuilder strInstallStatus, strOSType, strOSName, strRegID, strErrMsg, strVersion;
             string strContent = string.Empty;
-            string strTempFile = string.Empty;
             FileStream FileWrite = null;
             StreamWriter XMLWriter = null;
             FileStream SourceXML = null;
@@ -590,9 +582,6 @@ namespace ReadLockFile
 
                 SourceXML = new FileStream(tempXmlFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 4096);
                 txtReader = new StreamReader(SourceXML);
-
-                strTempFile = p.strXMLPath + @"\temp";
-                strTempFile = strTempFile + @"\AgentStatus.xml";
 
                 strInstallStatus = new StringBuilder(255);
                 strOSType = new StringBuilder(255);
@@ -613,13 +602,13 @@ namespace ReadLockFile
                 if (p.OSName == "Windows" || p.OSName == "Linux" || p.OSName == "MAC")
                 {
 
-                    cLog.WtiteToLog("Main", "READ_INSTALLED", p.strIP.ToString()+ "[OS = "+p.OSName+"] Started Reading installed information");
+                    cLog.WriteToLog("Main", "READ_INSTALLED", p.strIP.ToString()+ "[OS = "+p.OSName+"] Started Reading installed information");
 
                     // The probe machine itself is read from its own registry instead of by a
                     // remote call.
                     if (LocalIP == p.strIP.ToString())
                     {
-                        cLog.WtiteToLog("Main", "MSG", "Calling GetLocalMachineDetails to retrieve Probe IP Agent data");
+                        cLog.WriteToLog("Main", "MSG", "Calling GetLocalMachineDetails to retrieve Probe IP Agent data");
                         GetLocalMachineDetails(p.strReg32Path, p.strReg64Path, strInstallStatus, strOSType, strOSName, strRegID, strErrMsg);
                     }
                     else
@@ -661,11 +650,10 @@ namespace ReadLockFile
                     // (the last 9 characters minus the newline), so the Agent element can go
                     // inside the host element.
                     strContent = strContent.Remove(strContent.Length - 9, 8);
-                    string tmpOSName = p.OSMatchName;
                     // The scanner's OS match name is escaped for XML before it is used as an
                     // attribute value, and it is used only when the native or registry call
                     // returned no OS name.
-                    tmpOSName = SecurityElement.Escape(tmpOSName);
+                    string tmpOSName = SecurityElement.Escape(p.OSMatchName);
                     strOSName = string.IsNullOrEmpty(strOSName.ToString()) ? new StringBuilder(tmpOSName) : strOSName;
                     
                     // The version check runs only when an agent version came back. A true result
@@ -697,7 +685,7 @@ namespace ReadLockFile
                     }
 
                     XMLWriter.WriteLine(strContent + "<Agent InstallStatus=" + '"' + strInstallStatus + '"' + " OSType=" + '"' + strOSType + '"' + " OSName=" + '"' + strOSName + '"' + " Version=" + '"' + strVersion + '"' + " RegID=" + '"' + strRegID + '"' + " ErrMsg=" + '"' + strErrMsg + '"' + "></Agent>" + Environment.NewLine + "</host>");
-                    cLog.WtiteToLog("Main", "READ_INSTALLED", p.strIP.ToString() + "Finished Reading installed information");
+                    cLog.WriteToLog("Main", "READ_INSTALLED", p.strIP.ToString() + "Finished Reading installed information");
                 }
                 else
                 {
@@ -725,17 +713,16 @@ namespace ReadLockFile
                     {
                         strErrMsg = new StringBuilder("Unable to detect OS");
                     }
-                    string OSName = p.OSMatchName;
-                    OSName = SecurityElement.Escape(OSName);
+                    string OSName = SecurityElement.Escape(p.OSMatchName);
                     strOSName = string.IsNullOrEmpty(strOSName.ToString()) ? new StringBuilder(OSName) : strOSName;
 
                     XMLWriter.WriteLine(strContent + "<Agent InstallStatus=" + '"' + strInstallStatus + '"' + " OSType=" + '"' + strOSType + '"' + " OSName=" + '"' + strOSName + '"' + " Version=" + '"' + strVersion + '"' + " RegID=" + '"' + strRegID + '"' + " ErrMsg=" + '"' + strErrMsg + '"' + "></Agent>" + Environment.NewLine + "</host>");
-                    cLog.WtiteToLog("Main", "READ_INSTALLED", p.strIP.ToString() + "Finished : Found SNMP");
+                    cLog.WriteToLog("Main", "READ_INSTALLED", p.strIP.ToString() + "Finished : Found SNMP");
                 }
 
                 // The lock makes workers write whole lines to the shared status writer, one at a
                 // time.
-                lock (_object1)
+                lock (_statusWriterLock)
                 {
                     StatusWriter.WriteLine("<Agent IP=" + '"' + p.strIP + '"' + " HostName=" + '"' + p.strHostname + '"' + " InstallStatus=" + '"' + strInstallStatus + '"' + " OSType=" + '"' + strOSType + '"' + " OSName=" + '"' + strOSName + '"' + " Version=" + '"' + strVersion + '"' + " RegID=" + '"' + strRegID + '"' + " ErrMsg=" + '"' + strErrMsg + '"' + "></Agent>");
                 }
@@ -757,7 +744,7 @@ namespace ReadLockFile
                 string strIP = "";
                 try { strIP = p.strIP.ToString(); }
                 catch (Exception) { }
-                cLog.WtiteToLog("WriteToFile", "ERR", "IP : " + strIP + " " + ex.Message);
+                cLog.WriteToLog("WriteToFile", "ERR", "IP : " + strIP + " " + ex.Message);
             }
             finally
             {
@@ -774,7 +761,7 @@ namespace ReadLockFile
         /// </summary>
         static void CallBack(IAsyncResult ar)
         {
-            lock (_object)
+            lock (_completeThreadLock)
             {
                 CompleteThread++;
             }
@@ -793,12 +780,12 @@ namespace ReadLockFile
             CLog cLog = new CLog();
             try
             {
-                ushort ErrCode2 = 0;
-                bool flag = CheckSetupInstalled(strIP, strUserName, strPwd, strHostName, strReg32Path, strReg64Path, strRegKey, bRRFlag, strInstallStatus, strOSType, strOSName, strRegID, strVersion, strErrMsg, ref ErrCode2);
+                ushort ErrCode = 0;
+                CheckSetupInstalled(strIP, strUserName, strPwd, strHostName, strReg32Path, strReg64Path, strRegKey, bRRFlag, strInstallStatus, strOSType, strOSName, strRegID, strVersion, strErrMsg, ref ErrCode);
             }
             catch (Exception ex)
             {
-                cLog.WtiteToLog("CallDeployTool", "ERR", "IP : " + strIP + " : " + ex.Message);
+                cLog.WriteToLog("CallDeployTool", "ERR", "IP : " + strIP + " : " + ex.Message);
                 return false;
             }
             return true;
@@ -808,7 +795,6 @@ namespace ReadLockFile
         {
             string regPath = string.Empty;
             string strInstallType = string.Empty;
-            string strInstall = string.Empty;
             string strTemp = string.Empty;
             string strD = string.Empty;
             CLog cLog = new CLog();
@@ -854,7 +840,7 @@ namespace ReadLockFile
             }
             catch (Exception ex)
             {
-                cLog.WtiteToLog("GetLocalMachineDetails", "ERR", ex.Message);
+                cLog.WriteToLog("GetLocalMachineDetails", "ERR", ex.Message);
                 return false;
             }
             return true;
@@ -870,11 +856,11 @@ namespace ReadLockFile
             CLog cLog = new CLog();
             try
             {
-                RegistryKey oleRgKey = Registry.LocalMachine.OpenSubKey(RegPath);
-                if (oleRgKey != null)
+                RegistryKey regKey = Registry.LocalMachine.OpenSubKey(RegPath);
+                if (regKey != null)
                 {
-                    objTemp = oleRgKey.GetValue(RegKey);
-                    oleRgKey.Close();
+                    objTemp = regKey.GetValue(RegKey);
+                    regKey.Close();
 
                     if (objTemp != null)
                     {
@@ -885,7 +871,7 @@ namespace ReadLockFile
             }
             catch (Exception ex)
             {
-                cLog.WtiteToLog("GetRegValue", "ERR", ex.Message);
+                cLog.WriteToLog("GetRegValue", "ERR", ex.Message);
                 return false;
             }
 
@@ -899,8 +885,8 @@ namespace ReadLockFile
             SetupVersion setup = new SetupVersion();
             // version.ini is read from the folder that holds the executable. If it is missing, all
             // three versions stay null.
-            string basefile = Path.GetDirectoryName(Application.ExecutablePath);
-            string filename = basefile + "\\version.ini";
+            string basePath = Path.GetDirectoryName(Application.ExecutablePath);
+            string filename = basePath + "\\version.ini";
 
             if (!File.Exists(filename))
             {

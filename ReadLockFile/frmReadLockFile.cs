@@ -11,9 +11,8 @@ namespace ReadLockFile
         /// </summary>
         public static string ReadReg(Microsoft.Win32.RegistryKey baseRegistryKey, string subKey, string KeyName)
         {
-            Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-            Microsoft.Win32.RegistryKey objFramework = installedLocation.OpenSubKey(subKey);
-            if (objFramework == null)
+            Microsoft.Win32.RegistryKey regKey = baseRegistryKey.OpenSubKey(subKey);
+            if (regKey == null)
             {
                 return null;
             }
@@ -22,7 +21,7 @@ namespace ReadLockFile
             {
                 // The name is upper-cased before lookup. Registry value names ignore case, so
                 // "InstallationPath" still matches.
-                return (string)objFramework.GetValue(KeyName.ToUpper());
+                return (string)regKey.GetValue(KeyName.ToUpper());
             }
             catch (Exception)
             {
@@ -30,7 +29,7 @@ namespace ReadLockFile
             }
             finally
             {
-                objFramework.Close();
+                regKey.Close();
             }
         }
 
@@ -41,10 +40,9 @@ namespace ReadLockFile
         {
             try
             {
-                Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-                Microsoft.Win32.RegistryKey objFramework = installedLocation.CreateSubKey(subKey);
-                objFramework.SetValue(KeyName.ToUpper(), Value);
-                objFramework.Close();
+                Microsoft.Win32.RegistryKey regKey = baseRegistryKey.CreateSubKey(subKey);
+                regKey.SetValue(KeyName.ToUpper(), Value);
+                regKey.Close();
                 return true;
             }
             catch (Exception)
@@ -61,14 +59,13 @@ namespace ReadLockFile
         {
             try
             {
-                Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-                Microsoft.Win32.RegistryKey objFramework = installedLocation.CreateSubKey(subKey);
-                if (objFramework == null)
+                Microsoft.Win32.RegistryKey regKey = baseRegistryKey.CreateSubKey(subKey);
+                if (regKey == null)
                 {
                     return true;
                 }
 
-                objFramework.DeleteValue(KeyName);
+                regKey.DeleteValue(KeyName);
                 return true;
             }
             catch (Exception)
@@ -84,11 +81,10 @@ namespace ReadLockFile
         {
             try
             {
-                Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-                Microsoft.Win32.RegistryKey objFramework = installedLocation.OpenSubKey(subKey);
-                if (objFramework != null)
+                Microsoft.Win32.RegistryKey regKey = baseRegistryKey.OpenSubKey(subKey);
+                if (regKey != null)
                 {
-                    installedLocation.DeleteSubKeyTree(subKey);
+                    baseRegistryKey.DeleteSubKeyTree(subKey);
                 }
 
                 return true;
@@ -106,11 +102,10 @@ namespace ReadLockFile
         {
             try
             {
-                Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-                Microsoft.Win32.RegistryKey objFramework = installedLocation.OpenSubKey(subKey);
-                if (objFramework != null)
+                Microsoft.Win32.RegistryKey regKey = baseRegistryKey.OpenSubKey(subKey);
+                if (regKey != null)
                 {
-                    return objFramework.SubKeyCount;
+                    return regKey.SubKeyCount;
                 }
 
                 return 0;
@@ -129,11 +124,10 @@ namespace ReadLockFile
         {
             try
             {
-                Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-                Microsoft.Win32.RegistryKey objFramework = installedLocation.OpenSubKey(subKey);
-                if (objFramework != null)
+                Microsoft.Win32.RegistryKey regKey = baseRegistryKey.OpenSubKey(subKey);
+                if (regKey != null)
                 {
-                    return objFramework.ValueCount;
+                    return regKey.ValueCount;
                 }
 
                 return 0;
@@ -154,12 +148,10 @@ namespace ReadLockFile
             string GetKeyData = string.Empty;
             try
             {
-                GetKeyData = string.Empty;
-                Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-                Microsoft.Win32.RegistryKey objFramework = installedLocation.OpenSubKey(subKey);
-                foreach (string subkey in objFramework.GetSubKeyNames())
+                Microsoft.Win32.RegistryKey regKey = baseRegistryKey.OpenSubKey(subKey);
+                foreach (string subkey in regKey.GetSubKeyNames())
                 {
-                    Microsoft.Win32.RegistryKey skey = objFramework.OpenSubKey(subkey);
+                    Microsoft.Win32.RegistryKey skey = regKey.OpenSubKey(subkey);
                     if (skey != null)
                     {
                         // A missing value converts to "", so it matches only when CmpValue is
@@ -172,7 +164,7 @@ namespace ReadLockFile
                         skey.Close();
                     }
                 }
-                objFramework.Close();
+                regKey.Close();
 
                 return GetKeyData;
             }
@@ -189,10 +181,9 @@ namespace ReadLockFile
         {
             try
             {
-                Microsoft.Win32.RegistryKey installedLocation = baseRegistryKey;
-                Microsoft.Win32.RegistryKey objFramework = installedLocation.OpenSubKey(subKey);
+                Microsoft.Win32.RegistryKey regKey = baseRegistryKey.OpenSubKey(subKey);
 
-                if (objFramework == null)
+                if (regKey == null)
                 {
                     return false;
                 }
@@ -270,7 +261,7 @@ namespace ReadLockFile
                 string strExecName = string.Empty;
                 // If no install path is found, null concatenates as empty, so this becomes the
                 // relative path "\Configuration\SYMELIAScheduler.ini".
-                string strFileName = GetAgtInstallPath() + @"\Configuration" + "\\SYMELIAScheduler.ini";
+                string strFileName = GetAgtInstallPath() + @"\Configuration\SYMELIAScheduler.ini";
                 IniManager iniObj = new IniManager(strFileName);
                 string[] SchdNames = iniObj.SectionNames();
 
