@@ -28,7 +28,7 @@ namespace IPScanner
         {
             InitializeComponent();
             IntPtr hRgn = FrmAddCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15);
-            this.Region = (Region)Region.FromHrgn(hRgn);
+            this.Region = Region.FromHrgn(hRgn);
             // FromHrgn copies the region, so its handle is deleted here.
             FrmAddCrd.DeleteObject(hRgn);
         }
@@ -42,7 +42,7 @@ namespace IPScanner
             // The region is computed from the size InitializeComponent just set, so it must follow
             // that call. With no border, the 15 px ellipse rounds all four corners.
             IntPtr hRgn = FrmAddCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15);
-            this.Region = (Region)Region.FromHrgn(hRgn);
+            this.Region = Region.FromHrgn(hRgn);
             // FromHrgn copies the region, so its handle is deleted here.
             FrmAddCrd.DeleteObject(hRgn);
         }
@@ -52,37 +52,37 @@ namespace IPScanner
             this.CenterScreenTop();
             this.InitializeControls();
             IniManager iniManager = new IniManager(Declarations.AddSubNetIniPath);
-            clsEncDecAE256 clsEncDecAe256 = new clsEncDecAE256();
-            string data1 = iniManager.IniReadValue(this.subnet_ip, "MAC-USERNAME");
-            string str1 = clsEncDecAe256.DecryptString(iniManager.IniReadValue(this.subnet_ip, "MAC-PASSWORD"));
-            string data2 = iniManager.IniReadValue(this.subnet_ip, "LINUX-USERNAME");
-            string str2 = clsEncDecAe256.DecryptString(iniManager.IniReadValue(this.subnet_ip, "LINUX-PASSWORD"));
+            clsEncDecAE256 objEncDec = new clsEncDecAE256();
+            string macUsername = iniManager.IniReadValue(this.subnet_ip, "MAC-USERNAME");
+            string macPassword = objEncDec.DecryptString(iniManager.IniReadValue(this.subnet_ip, "MAC-PASSWORD"));
+            string linuxUsername = iniManager.IniReadValue(this.subnet_ip, "LINUX-USERNAME");
+            string linuxPassword = objEncDec.DecryptString(iniManager.IniReadValue(this.subnet_ip, "LINUX-PASSWORD"));
             // Each non-empty session value overrides its INI value field by field. Session
             // passwords are held encrypted, so they are decrypted before display.
             if (Declarations.Mac_Username != "")
-                data1 = Declarations.Mac_Username;
+                macUsername = Declarations.Mac_Username;
             if (Declarations.Mac_Password != "")
-                str1 = clsEncDecAe256.DecryptString(Declarations.Mac_Password);
+                macPassword = objEncDec.DecryptString(Declarations.Mac_Password);
             if (Declarations.Linux_Username != "")
-                data2 = Declarations.Linux_Username;
+                linuxUsername = Declarations.Linux_Username;
             if (Declarations.Linux_Password != "")
-                str2 = clsEncDecAe256.DecryptString(Declarations.Linux_Password);
-            if (data1 != "" || data2 != "")
+                linuxPassword = objEncDec.DecryptString(Declarations.Linux_Password);
+            if (macUsername != "" || linuxUsername != "")
             {
                 // A password is shown only when its username is present. A stored password with no
                 // username stays hidden.
-                if (data1 != "")
+                if (macUsername != "")
                 {
-                    this.radTxtMacUsername.Text = data1;
-                    this.radTxtMacPassword.Text = str1;
+                    this.radTxtMacUsername.Text = macUsername;
+                    this.radTxtMacPassword.Text = macPassword;
                 }
                 // Without a Linux username the Linux fields are skipped entirely.
-                if (!(data2 != ""))
+                if (linuxUsername == "")
                     return;
                 // Setting Text raises the TextChanged handlers, which decide whether OK is
                 // enabled.
-                this.radTxtLinuxUsername.Text = data2;
-                this.radTxtLinuxPassword.Text = str2;
+                this.radTxtLinuxUsername.Text = linuxUsername;
+                this.radTxtLinuxPassword.Text = linuxPassword;
             }
             else
                 this.btnSave.Enabled = false;
@@ -109,12 +109,8 @@ namespace IPScanner
 
         private void CenterScreenTop()
         {
-            int width = this.Width;
-            int height = this.Height;
             Screen primaryScreen = Screen.PrimaryScreen;
-            int num = primaryScreen.Bounds.Height;
-            int bounds = primaryScreen.Bounds.Width;
-            this.Left = (bounds - width) / 2;
+            this.Left = (primaryScreen.Bounds.Width - this.Width) / 2;
             // The form is centred horizontally on the primary screen, 52 px from the top. For
             // example, a 1920 px wide screen and a 298 px form give Left 811.
             this.Top = 52;
@@ -131,14 +127,14 @@ namespace IPScanner
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            clsEncDecAE256 clsEncDecAe256 = new clsEncDecAE256();
+            clsEncDecAE256 objEncDec = new clsEncDecAE256();
             // All four values are stored trimmed, even when empty. An empty session value makes
             // the next Load fall back to the INI value.
             Declarations.Mac_Username = this.radTxtMacUsername.Text.Trim();
-            Declarations.Mac_Password = clsEncDecAe256.EncryptString(this.radTxtMacPassword.Text.Trim());
+            Declarations.Mac_Password = objEncDec.EncryptString(this.radTxtMacPassword.Text.Trim());
             Declarations.Linux_Username = this.radTxtLinuxUsername.Text.Trim();
-            Declarations.Linux_Password = clsEncDecAe256.EncryptString(this.radTxtLinuxPassword.Text.Trim());
-            int num = (int)RadMessageBox.Show(this, "Credentials added successfully.", "Additional Credentials", MessageBoxButtons.OK, RadMessageIcon.Info);
+            Declarations.Linux_Password = objEncDec.EncryptString(this.radTxtLinuxPassword.Text.Trim());
+            RadMessageBox.Show(this, "Credentials added successfully.", "Additional Credentials", MessageBoxButtons.OK, RadMessageIcon.Info);
             this.Close();
         }
 

@@ -38,8 +38,6 @@ namespace IPScanner
         public FrmLogin()
         {
             InitializeComponent();
-
-            IniManager ipConfig = new IniManager(Declarations.AppPath + @"\urlconfig.ini");
         }
 
         #region User defined functions
@@ -61,9 +59,9 @@ namespace IPScanner
                 else
                 {
                     // An empty value is taken to mean the deployment tool's entries are missing.
-                    string logDate = RegManager.ReadReg(Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\Agent Deployment Tool", "Displayversion");
+                    string displayVersion = RegManager.ReadReg(Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\Agent Deployment Tool", "Displayversion");
 
-                    if (logDate == "")
+                    if (displayVersion == "")
                     {
                         RadMessageBox.Show("Cannot proceed. Agent deployment entries are missing. Contact support", "Login Failed", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                         Declarations.lm.WriteToLog(this.Name, "RSTUserValidate", LogManager.MessageType.MSG, "***************************Application Stopped*******************************");
@@ -114,7 +112,6 @@ namespace IPScanner
             // fails the check.
             try
             {
-                clsIsWow64Bit objIsWow64 = new clsIsWow64Bit();
                 string w32RegKey = @"Software\SOLRERA";
                 string w64RegKey = @"Software\wow6432node\SOLRERA";
                 string w3264SubKey = "";

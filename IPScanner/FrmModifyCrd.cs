@@ -31,7 +31,7 @@ namespace IPScanner
         {
             InitializeComponent();
             IntPtr hRgn = FrmModifyCrd.CreateRoundRectRgn(0, 0, this.Width, this.Height, 15, 15);
-            this.Region = (Region)Region.FromHrgn(hRgn);
+            this.Region = Region.FromHrgn(hRgn);
             // FromHrgn copies the region, so its handle is deleted here.
             FrmModifyCrd.DeleteObject(hRgn);
         }

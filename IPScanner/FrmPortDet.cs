@@ -52,10 +52,10 @@ namespace IPScanner
             InitializeGrid();
             Text = "Details for " + Declarations.PortDetIP;
             ShowPortDetails(Declarations.PortDetIP);
-            InitailizeControls();
+            InitializeControls();
         }
 
-        void InitailizeControls()
+        void InitializeControls()
         {
             radPanelBackGround = objTheme.PanelDialogBody(radPanelBackGround);
             radPanelBackGround.BackColor = objTheme.WhiteColor;
@@ -171,9 +171,7 @@ namespace IPScanner
         void CenterScreenTop()
         {
             int iFormWidth = Width;
-            int iFormHeight = Height;
             Screen scrScreen = Screen.PrimaryScreen;
-            int iMaxHeight = scrScreen.Bounds.Height;
             int iMaxWidth = scrScreen.Bounds.Width;
             // Centered horizontally on the primary screen, with a fixed 52 px from the top instead
             // of vertical centering.
@@ -186,7 +184,6 @@ namespace IPScanner
         {
             try
             {
-                DataGridViewCheckBoxColumn dgCheckColumn = new DataGridViewCheckBoxColumn(false);
                 dgvportsdet.AutoGenerateColumns = false;
 
                 //add columns here
@@ -233,14 +230,14 @@ namespace IPScanner
                 // The file is TIMESTAMPPATH from UIConfig.ini plus the trimmed IP plus ".xml".
                 // When it is absent, nothing is bound and every value label keeps its designer
                 // text "NA".
-                string strTimeStamp = objIniManager.IniReadValue("SETTING", "TIMESTAMPPATH") + @"\" + strIPAddr.Trim() + ".xml";
-                if (System.IO.File.Exists(strTimeStamp))
+                string strHostXmlPath = objIniManager.IniReadValue("SETTING", "TIMESTAMPPATH") + @"\" + strIPAddr.Trim() + ".xml";
+                if (System.IO.File.Exists(strHostXmlPath))
                 {
                     XmlDocument xmldoconfig = new XmlDocument();
                     // With no resolver, external DTDs and entities in the scan file are not
                     // fetched.
                     xmldoconfig.XmlResolver = null;
-                    xmldoconfig.Load(strTimeStamp);
+                    xmldoconfig.Load(strHostXmlPath);
 
                     DataTable dtPortsDetails = new DataTable();
 

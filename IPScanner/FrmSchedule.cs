@@ -77,26 +77,26 @@ namespace IPScanner
             }
             else if (cboInterval.Visible && cboInterval.Text.Equals("Custom"))
             {
-                TimeSpan vdomtvalScanTime = dtpTime.Value.TimeOfDay;
-                TimeSpan vdomtvalCustom1 = dtpCustom1.Value.TimeOfDay;
+                TimeSpan scanTime = dtpTime.Value.TimeOfDay;
+                TimeSpan customTime1 = dtpCustom1.Value.TimeOfDay;
                 // This zero value is never compared, because the second check below also requires
                 // the second picker to be visible.
-                TimeSpan vdomtvalCustom2 = new TimeSpan();
+                TimeSpan customTime2 = new TimeSpan();
 
                 if (dtpCustom2.Visible)
                 {
-                    vdomtvalCustom2 = dtpCustom2.Value.TimeOfDay;
+                    customTime2 = dtpCustom2.Value.TimeOfDay;
                 }
 
                 // Gaps are plain differences in hours of the day. For example, a scan at 09:00
                 // with a custom time of 10:30 gives 1.5 and is rejected, while 11:00 gives exactly
                 // 2 and is accepted. The second custom time is compared with both the first custom
                 // time and the scan time.
-                if (Math.Abs(vdomtvalCustom1.TotalHours - vdomtvalScanTime.TotalHours) < 2)
+                if (Math.Abs(customTime1.TotalHours - scanTime.TotalHours) < 2)
                 {
                     vstrValidationMessage += "Please specify minimum 2 hours interval for custom option.";
                 }
-                else if (dtpCustom2.Visible && (Math.Abs(vdomtvalCustom2.TotalHours - vdomtvalCustom1.TotalHours) < 2 || Math.Abs(vdomtvalCustom2.TotalHours - vdomtvalScanTime.TotalHours) < 2))
+                else if (dtpCustom2.Visible && (Math.Abs(customTime2.TotalHours - customTime1.TotalHours) < 2 || Math.Abs(customTime2.TotalHours - scanTime.TotalHours) < 2))
                 {
                     vstrValidationMessage += "Please specify minimum 2 hours interval for custom option.";
                 }
@@ -141,7 +141,7 @@ namespace IPScanner
                 }
             }
             // The custom time strings stay empty unless the Custom interval is in use.
-            if (objSchMgr.CreateSchedule(Declarations.GlbStartIP, Declarations.GlbEndIP, Declarations.GlbUserName, Declarations.GlbPwd, dtpDate.Value, dtpTime.Value, cboFrequency.Text.ToString(), Declarations.GlbRRFlag, chkRecur.Checked, cboInterval.Text.Trim(), vstrCust1, vstrCust2, clbWeekDays, false, ""))
+            if (objSchMgr.CreateSchedule(Declarations.GlbStartIP, Declarations.GlbEndIP, Declarations.GlbUserName, Declarations.GlbPwd, dtpDate.Value, dtpTime.Value, cboFrequency.Text, Declarations.GlbRRFlag, chkRecur.Checked, cboInterval.Text.Trim(), vstrCust1, vstrCust2, clbWeekDays, false, ""))
             {
                 // The scheduler service is restarted on its own thread so the dialog is not
                 // blocked. The success message appears without waiting for the restart to finish.
@@ -217,10 +217,10 @@ namespace IPScanner
             
             radPanelSeperator = objTheme.SetPanelBorder(radPanelSeperator, objTheme.radPanelDetail_BorderColor, objTheme.radPanelDetail_BorderColor, objTheme.radPanelDetail_BorderColor, objTheme.radPanelDetail_BorderColor, 0, 1, 0, 0);
             
-            RadSeparator RadSeperator = new RadSeparator();
-            RadSeperator = objTheme.RadSeperatorSolidTheme(RadSeperator);
-            RadSeperator.Width = radPanelSeperator.Width - 1;
-            radPanelSeperator.Controls.Add(RadSeperator);
+            RadSeparator radSeparator = new RadSeparator();
+            radSeparator = objTheme.RadSeperatorSolidTheme(radSeparator);
+            radSeparator.Width = radPanelSeperator.Width - 1;
+            radPanelSeperator.Controls.Add(radSeparator);
             btnCancel.Cursor = Cursors.Hand;
             btnSave.Cursor = Cursors.Hand;
             lblInfo.Font = objTheme.ElevenRegular;
@@ -230,7 +230,7 @@ namespace IPScanner
 
         #endregion
 
-        #region Form Clolse
+        #region Form Close
         
         private void CenterScreenTop()
         {
@@ -238,8 +238,8 @@ namespace IPScanner
             Int32 screenWidth = resolution.Bounds.Width;
             // The form is placed 52 pixels from the top and centred across the full width of the
             // primary screen.
-            this.Top = Convert.ToInt32(52);
-            this.Left = Convert.ToInt32((screenWidth - this.Width) / 2);
+            this.Top = 52;
+            this.Left = (screenWidth - this.Width) / 2;
         }
 
         private void lnkClose_LinkClicked(System.Object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)

@@ -207,8 +207,8 @@ namespace IPScanner
                 // the list are skipped, and empty entries from ",," are dropped.
                 foreach (string xValue in Declarations.weekdays.Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    DayOfWeek Snm = (DayOfWeek)Convert.ToInt16(xValue);
-                    int i = clbWeekDays.Items.IndexOf(Snm.ToString());
+                    DayOfWeek day = (DayOfWeek)Convert.ToInt16(xValue);
+                    int i = clbWeekDays.Items.IndexOf(day.ToString());
                     if (i != -1)
                         clbWeekDays.SetItemChecked(i, true);
                 }
@@ -230,10 +230,9 @@ namespace IPScanner
         private void CenterScreenTop()
         {
             int WindowWidth = this.Width;
-            int WindowHeight = this.Height;
 
             Screen PrimaryScreen = Screen.PrimaryScreen;
-            int ScreenHeight = PrimaryScreen.Bounds.Height; int ScreenWidth = PrimaryScreen.Bounds.Width;
+            int ScreenWidth = PrimaryScreen.Bounds.Width;
 
             this.Left = (ScreenWidth - WindowWidth) / 2;
             // The form is centred horizontally on the primary screen and sits 52 pixels from the
@@ -320,7 +319,7 @@ namespace IPScanner
             Declarations.GlbRRFlag = chkRecur.Checked;
             // The globals already hold the new trimmed credentials at this point, so they keep
             // them even if saving fails.
-            if (scheduleManager.CreateSchedule(Declarations.GlbStartIP, Declarations.GlbEndIP, Declarations.GlbUserName, Declarations.GlbPwd,dtpDate.Value, dtpTime.Value, cboFrequency.Text.ToString(), Declarations.GlbRRFlag,chkRecur.Checked, cboInterval.Text.Trim(),strCustom1 , strCustom2,clbWeekDays, true, txtTimeStamp.Text.Trim()))
+            if (scheduleManager.CreateSchedule(Declarations.GlbStartIP, Declarations.GlbEndIP, Declarations.GlbUserName, Declarations.GlbPwd,dtpDate.Value, dtpTime.Value, cboFrequency.Text, Declarations.GlbRRFlag,chkRecur.Checked, cboInterval.Text.Trim(),strCustom1 , strCustom2,clbWeekDays, true, txtTimeStamp.Text.Trim()))
             {
                 // The service restart runs on its own thread, so the message and Close below don't
                 // wait for it. A new Thread is a foreground thread by default, so the process
