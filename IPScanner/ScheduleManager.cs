@@ -16,7 +16,7 @@ namespace IPScanner
         {
             try
             {
-                clsEncDecAE256 objDesDecrypter = new clsEncDecAE256();
+                clsEncDecAE256 objEncDec = new clsEncDecAE256();
                 string strSQLDate = string.Empty;
                 string strSQLTime = string.Empty;
                 string strWDays = string.Empty;
@@ -56,7 +56,7 @@ namespace IPScanner
                     Directory.CreateDirectory(Declarations.AgentInstallationPath + "\\Configuration");
                 }
 
-                DateTime datStartDate = Convert.ToDateTime(StartDate);
+                DateTime datStartDate = StartDate;
                 // StartDate is written as MM/dd/yyyy on purpose. LoadSchedule parses the stored
                 // value with exactly this format.
                 strSQLDate = string.Format("{0:00}", datStartDate.Month) + @"/" + string.Format("{0:00}", datStartDate.Day) + @"/" + datStartDate.Year.ToString();
@@ -115,7 +115,7 @@ namespace IPScanner
                     IPsch.IniWriteValue("SETTING", "ENDIP", strEndIP);
                     IPsch.IniWriteValue("SETTING", "THREAD", "50");
                     IPsch.IniWriteValue("SETTING", "USERNAME", strUser);
-                    IPsch.IniWriteValue("SETTING", "PASSWORD", objDesDecrypter.EncryptString(strPwd));
+                    IPsch.IniWriteValue("SETTING", "PASSWORD", objEncDec.EncryptString(strPwd));
                     IPsch.IniWriteValue("DPMA", "BINARYSTORAGE", Declarations.BINARYSTORAGEDPMA);
 
                     if (!Directory.Exists(Declarations.AppPath + @"\Setup\DPMA"))
@@ -208,8 +208,6 @@ namespace IPScanner
                     }
                     
                     /////////////  For MAC Auto ////////
-                    strMacUsername = "";
-                    strMacPassword = "";
                     strMacUsername = Declarations.Mac_Username;
                     strMacPassword = Declarations.Mac_Password;
 
@@ -218,29 +216,26 @@ namespace IPScanner
                     // are encrypted once before writing.
                     if (!isScheduleUpdate) // Since Mac and Linux password is dcrypted in FrmScheduler. In edit mode the passwords are saved decrypted.
                     {
-                        strMacPassword = objDesDecrypter.DecryptString(strMacPassword);
+                        strMacPassword = objEncDec.DecryptString(strMacPassword);
                     }
 
                     IPsch.IniWriteValue("MAC", "USERNAME", strMacUsername);
-                    IPsch.IniWriteValue("MAC", "PASSWORD", objDesDecrypter.EncryptString(strMacPassword));
+                    IPsch.IniWriteValue("MAC", "PASSWORD", objEncDec.EncryptString(strMacPassword));
 
                     /////////////  For LINUX Auto ////////
-                    string linuxUsername = string.Empty;
-                    string linuxPassword = string.Empty;
-
-                    linuxUsername = Declarations.Linux_Username;
-                    linuxPassword = Declarations.Linux_Password;
+                    string linuxUsername = Declarations.Linux_Username;
+                    string linuxPassword = Declarations.Linux_Password;
 
                     if (!isScheduleUpdate) // Since Mac and Linux password is dcrypted in FrmScheduler. In edit mode the passwords are saved decrypted.
                     {
-                        linuxPassword = objDesDecrypter.DecryptString(linuxPassword);
+                        linuxPassword = objEncDec.DecryptString(linuxPassword);
                     }
 
                     IPsch.IniWriteValue("LINUX", "USERNAME", linuxUsername);
-                    IPsch.IniWriteValue("LINUX", "PASSWORD", objDesDecrypter.EncryptString(linuxPassword));
+                    IPsch.IniWriteValue("LINUX", "PASSWORD", objEncDec.EncryptString(linuxPassword));
 
                     // To update the Schedular
-                    string strCURinterval = string.Empty;
+                    string strCustomTimes = string.Empty;
 
                     // Adds one agent-scheduler section for the main start time, and one more for
                     // each custom time. All of them point to the same schedule file.
@@ -249,18 +244,18 @@ namespace IPScanner
                     if (custom_time1 != "")
                     {
                         UpdateSymeliaSchedular(SAAZsch, SYMELIASchPath, strIntvl, IPSchPath, custom_time1, strWDays);
-                        strCURinterval = custom_time1;
+                        strCustomTimes = custom_time1;
                     }
 
                     if (custom_time2 != "")
                     {
                         UpdateSymeliaSchedular(SAAZsch, SYMELIASchPath, strIntvl, IPSchPath, custom_time2, strWDays);
-                        strCURinterval = strCURinterval + "," + custom_time2;
+                        strCustomTimes = strCustomTimes + "," + custom_time2;
                     }
 
                     // Holds the custom times as "t1,t2", or ",t2" when only the second one is
                     // given. When neither is given it is empty.
-                    IPsch.IniWriteValue("SETTING", "CUSTOM-TIMES", strCURinterval);
+                    IPsch.IniWriteValue("SETTING", "CUSTOM-TIMES", strCustomTimes);
 
                     // The webpost runs after the files are written. A failure there is only logged
                     // and does not undo the saved schedule.
@@ -283,7 +278,7 @@ namespace IPScanner
             // GetMaxSection returns 0 when it fails, for example when a section name is not
             // numeric. The entry would then be written to, or merged into, section "0".
             string strSectionName = GetMaxSection(SYMELIASchPath).ToString();
-            imsch.IniWriteValue(strSectionName, "ExecutableName", @Declarations.AppPath + @"\CommunicationChannel.exe");
+            imsch.IniWriteValue(strSectionName, "ExecutableName", Declarations.AppPath + @"\CommunicationChannel.exe");
             imsch.IniWriteValue(strSectionName, "Parameter", IPSchPath);
             imsch.IniWriteValue(strSectionName, "StartTime", strStartTime);
             // Every run window is written to close at 23:59 of the same day.
@@ -299,7 +294,6 @@ namespace IPScanner
             {
                 string strTempAgentPath = string.Empty;
                 string strTempIPScanPath = string.Empty;
-                string strTempMsg = string.Empty;
 
                 strTempIPScanPath = Declarations.SchedulePath + @"\IPScanner_" + TimeStamp + ".ini";
                 strTempAgentPath = Declarations.AgentInstallationPath + @"\Configuration\SYMELIAScheduler.ini";
@@ -307,8 +301,6 @@ namespace IPScanner
 
                 IniManager imAgentSch = new IniManager(strTempAgentPath);
 
-                strTempMsg = strStartIP + @" to " + strEndIP;
-                IniManager imAdd = new IniManager(Declarations.AddSubNetIniPath);
 
                 string[] strAgentSchSecNames = imAgentSch.SectionNames();
 
@@ -605,8 +597,7 @@ namespace IPScanner
                 else
                     iHours = Convert.ToInt16(strIntervals.Trim().Split(' ')[1]);
 
-                int iMinutes = 0;
-                iMinutes = iHours * 60;
+                int iMinutes = iHours * 60;
 
                 return iMinutes.ToString();
             }
@@ -621,10 +612,8 @@ namespace IPScanner
         {
             try
             {
-                clsEncDecAE256 objDesDecrypter = new clsEncDecAE256();
+                clsEncDecAE256 objEncDec = new clsEncDecAE256();
                 string strHTMLData = string.Empty;
-                string strPart1 = string.Empty;
-                string strPart2 = string.Empty;
                 string strStartIP = string.Empty;
                 string strEndIP = string.Empty;
                 string strUserName = string.Empty;
@@ -650,7 +639,7 @@ namespace IPScanner
 
                         for (int j = 0; j <= strFilesList.Length - 1; j++)
                         {
-                            IniManager imInner = new IniManager(strFilesList[j].ToString());
+                            IniManager imInner = new IniManager(strFilesList[j]);
                             strStartIP = imInner.IniReadValue("SETTING", "STARTIP");
                             strEndIP = imInner.IniReadValue("SETTING", "ENDIP");
 
@@ -666,11 +655,11 @@ namespace IPScanner
                             GetSchDetails(strHTMLData, strStartIP, strEndIP, ref strUserName, ref strPwd, ref strMacUsername, ref strMacPassword, ref strLinuxUsername, ref strLinuxPassword);
 
                             imInner.IniWriteValue("SETTING", "USERNAME", strUserName);
-                            imInner.IniWriteValue("SETTING", "PASSWORD", objDesDecrypter.EncryptString(strPwd));
+                            imInner.IniWriteValue("SETTING", "PASSWORD", objEncDec.EncryptString(strPwd));
                             imInner.IniWriteValue("MAC", "USERNAME", strMacUsername);
-                            imInner.IniWriteValue("MAC", "PASSWORD", objDesDecrypter.EncryptString(strMacPassword));
+                            imInner.IniWriteValue("MAC", "PASSWORD", objEncDec.EncryptString(strMacPassword));
                             imInner.IniWriteValue("LINUX", "USERNAME", strLinuxUsername);
-                            imInner.IniWriteValue("LINUX", "PASSWORD", objDesDecrypter.EncryptString(strLinuxPassword));
+                            imInner.IniWriteValue("LINUX", "PASSWORD", objEncDec.EncryptString(strLinuxPassword));
                         }
                     }
                 }
@@ -746,7 +735,7 @@ namespace IPScanner
 
                     for (int j = 0; j <= strFilesList.Length - 1; j++)
                     {
-                        IniManager imInner = new IniManager(strFilesList[j].ToString());
+                        IniManager imInner = new IniManager(strFilesList[j]);
 
                         strTempStartIP = imInner.IniReadValue("SETTING", "STARTIP").Trim();
                         strTempEndIP = imInner.IniReadValue("SETTING", "ENDIP").Trim();
@@ -793,7 +782,6 @@ namespace IPScanner
                 IniManager imAgentSch = new IniManager(Declarations.AgentInstallationPath + @"\Configuration\SYMELIAScheduler.ini");
 
                 string[] strAgentSchSecNames = imAgentSch.SectionNames();
-                string time = string.Empty;
                 int interval = 0;
                 string wk = string.Empty;
                 String strAlreadyAddedStartDate = String.Empty;
@@ -810,26 +798,26 @@ namespace IPScanner
                         // we need to loop only the ips can file paths
                         if (imAgentSch.IniReadValue(section, "ExecutableName").Contains("CommunicationChannel.exe"))
                         {
-                            string strtemp1 = imAgentSch.IniReadValue(section, "Parameter");
+                            string strSchFilePath = imAgentSch.IniReadValue(section, "Parameter");
 
                             // Each schedule file is counted only once, even though it can own
                             // several sections (one for each custom time). Sections whose files no
                             // longer exist are skipped.
-                            if (!schedules.Contains(strtemp1) && File.Exists(strtemp1))
+                            if (!schedules.Contains(strSchFilePath) && File.Exists(strSchFilePath))
                             {
                                 // When editing, the schedule being replaced is left out, so it
                                 // cannot clash with itself.
-                                if (strtemp1 != schedule_to_update_path)
+                                if (strSchFilePath != schedule_to_update_path)
                                 {
-                                    schedules.Add(strtemp1);
-                                    IniManager imSubAgentSch = new IniManager(strtemp1);
+                                    schedules.Add(strSchFilePath);
+                                    IniManager imSubAgentSch = new IniManager(strSchFilePath);
 
                                     strAlreadyAddedStartDate = imSubAgentSch.IniReadValue("SETTING", "StartDate");
                                     // Interval is stored in minutes and is converted to whole
                                     // hours here. A custom schedule stores 0, which LoadSchedule
                                     // reads as "use the listed times".
                                     interval = Convert.ToInt32(imAgentSch.IniReadValue(section, "Interval")) / 60;
-                                    wk = imAgentSch.IniReadValue(section, "WeekDays"); ;
+                                    wk = imAgentSch.IniReadValue(section, "WeekDays");
                                     strAlreadyAddedStartTime = imSubAgentSch.IniReadValue("SETTING", "StartTime");
                                     strAlreadyAddedTimes = imSubAgentSch.IniReadValue("SETTING", "StartTime");
 
@@ -978,7 +966,7 @@ namespace IPScanner
             {
                 List<TimeSpan> sch = new List<TimeSpan>();
 
-                List<string> avaibale_time = new List<string>();
+                List<string> available_time = new List<string>();
 
                 // run_date is kept at midnight (start_date.Date), so that it matches the midnight
                 // keys stored by LoadSchedule.
@@ -999,7 +987,7 @@ namespace IPScanner
                         }
                         if (added)
                         {
-                            avaibale_time.Add(t.ToString("HH:mm"));
+                            available_time.Add(t.ToString("HH:mm"));
                             // After a free minute is found, this skips ahead 120 minutes, and the
                             // loop's own step adds one more. Suggested times are therefore at
                             // least 121 minutes apart.
@@ -1007,9 +995,9 @@ namespace IPScanner
                         }
                     }
 
-                    if (avaibale_time.Count > 0)
+                    if (available_time.Count > 0)
                     {
-                        suggestion = suggestion + "Avaibale times to schedule scan on date " + run_date.ToString("ddd,yyyy-MM-dd") + " :: " + Environment.NewLine + string.Join(" , ", avaibale_time.ToArray()) + Environment.NewLine;
+                        suggestion = suggestion + "Avaibale times to schedule scan on date " + run_date.ToString("ddd,yyyy-MM-dd") + " :: " + Environment.NewLine + string.Join(" , ", available_time.ToArray()) + Environment.NewLine;
                     }
                 }
                 else
