@@ -23,7 +23,6 @@ namespace IPScanner
         public bool ExportExcel(DataTable dataTable, string filePath)
         {
             IWorkbook workBook = null;
-            ISheet sheet = null;
 
             try
             {
@@ -63,7 +62,6 @@ namespace IPScanner
                     workBook.Close();
                     workBook = null;
                     bytes = null;
-                    sheet = null;
                 }
                 return true;
             }
@@ -112,8 +110,8 @@ namespace IPScanner
                 var headerRow = sheet.CreateRow(0);
                 foreach (DataColumn column in dataTable.Columns)
                 {
-                    ICell ceilNew = headerRow.CreateCell(column.Ordinal);
-                    ceilNew.SetCellValue(column.Caption);
+                    ICell headerCell = headerRow.CreateCell(column.Ordinal);
+                    headerCell.SetCellValue(column.Caption);
                 }
 
 
@@ -223,7 +221,7 @@ namespace IPScanner
                 }
                 else
                 {
-                    workBook = new HSSFWorkbook(fs); ;
+                    workBook = new HSSFWorkbook(fs);
                 }
                 ISheet sheet = null;
                 if (!string.IsNullOrEmpty(sheetName))

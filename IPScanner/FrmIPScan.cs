@@ -34,7 +34,6 @@ namespace IPScanner
         /// Last octets of the start and end IP; they size the scan progress bar.
         /// </summary>
         private short stno, endno;
-        private int j;
         /// <summary>
         /// Counters shared by UpdateDataTable, ShowLastScanData and DisplayScanCount.
         /// </summary>
@@ -141,18 +140,16 @@ namespace IPScanner
                 clsAutoUpdate au_Barebone = new clsAutoUpdate();
                 bool isDPMAUpdate = false;
                 bool isMSMAUpdate = false;
-                // The numeric argument is passed unchanged to IsSetupUpdtRequired as the resource
-                // type. FlagIPUpdt is false on this startup path and true on the deployment path.
-                bool isMACAUpdate = CheckUpdateSetupForAgent(au_MAC, 6, "MACAgent", "MACAgent", FlagIPUpdt);
-                bool isLinux32AUpdate = CheckUpdateSetupForAgent(au_Linux32, 7, "LinuxAgent32", "LinuxAgent32", FlagIPUpdt);
-                bool isLinux64AUpdate = CheckUpdateSetupForAgent(au_Linux64, 7, "LinuxAgent64", "LinuxAgent64", FlagIPUpdt);
+                // The resource type is passed unchanged to IsSetupUpdtRequired. FlagIPUpdt is false on this startup path and true on the deployment path.
+                bool isMACAUpdate = CheckUpdateSetupForAgent(au_MAC, (int)clsAutoUpdate.UpdateType.MAC, "MACAgent", "MACAgent", FlagIPUpdt);
+                bool isLinux32AUpdate = CheckUpdateSetupForAgent(au_Linux32, (int)clsAutoUpdate.UpdateType.Linux, "LinuxAgent32", "LinuxAgent32", FlagIPUpdt);
+                bool isLinux64AUpdate = CheckUpdateSetupForAgent(au_Linux64, (int)clsAutoUpdate.UpdateType.Linux, "LinuxAgent64", "LinuxAgent64", FlagIPUpdt);
                 bool isBareboneAUpdate = CheckUpdateSetupForAgent(au_Barebone, 8, "BAREBONE_AGENT", "BAREBONE_AGENT", FlagIPUpdt);
                 bool isUpdateRequired = false;
                 if (isIPScannerUpdate | isDPMAUpdate | isMSMAUpdate | isMACAUpdate | isLinux32AUpdate | isLinux64AUpdate | isBareboneAUpdate)
                 {
                     if (isIPScannerUpdate)
                     {
-                        IniManager acfg = new IniManager(Declarations.AppPath + "\\AutoUpdateConfig.ini");
                         isUpdateRequired = true;
                     }
                     else
@@ -170,23 +167,23 @@ namespace IPScanner
                     {
                         if (isDPMAUpdate)
                         {
-                            UpdateSetupForAgent(au_DPMA, 1, "DPMA", "DPMAAgent", FlagIPUpdt);
+                            UpdateSetupForAgent(au_DPMA, (int)clsAutoUpdate.UpdateType.All, "DPMA", "DPMAAgent", FlagIPUpdt);
                         }
                         if (isMSMAUpdate)
                         {
-                            UpdateSetupForAgent(su_msMA, 1, "MSMA", "MSMAAgent", FlagIPUpdt);
+                            UpdateSetupForAgent(su_msMA, (int)clsAutoUpdate.UpdateType.All, "MSMA", "MSMAAgent", FlagIPUpdt);
                         }
                         if (isMACAUpdate)
                         {
-                            UpdateSetupForAgent(au_MAC, 6, "MACAgent", "MACAgent", FlagIPUpdt);
+                            UpdateSetupForAgent(au_MAC, (int)clsAutoUpdate.UpdateType.MAC, "MACAgent", "MACAgent", FlagIPUpdt);
                         }
                         if (isLinux32AUpdate)
                         {
-                            UpdateSetupForAgent(au_Linux32, 7, "LinuxAgent32", "LinuxAgent32", FlagIPUpdt);
+                            UpdateSetupForAgent(au_Linux32, (int)clsAutoUpdate.UpdateType.Linux, "LinuxAgent32", "LinuxAgent32", FlagIPUpdt);
                         }
                         if (isLinux64AUpdate)
                         {
-                            UpdateSetupForAgent(au_Linux64, 7, "LinuxAgent64", "LinuxAgent64", FlagIPUpdt);
+                            UpdateSetupForAgent(au_Linux64, (int)clsAutoUpdate.UpdateType.Linux, "LinuxAgent64", "LinuxAgent64", FlagIPUpdt);
                         }
                         if (isBareboneAUpdate)
                         {
@@ -241,10 +238,9 @@ namespace IPScanner
         private void AutoUpdateClosed(FrmProgressBar progressBar)
         {
             Declarations.lm.WriteToLog("FrmMain", "AutoUpdateClosed", LogManager.MessageType.MSG, "PID : " + Declarations.AutoUpdatePID.ToString());
-            int NotifiactionCount = 2700;
-            int MaxWaitFor_NotificationPID_To_Close;
-            MaxWaitFor_NotificationPID_To_Close = 0;
-            while (Process.GetProcesses().Any(x => x.Id == Declarations.AutoUpdatePID) && (MaxWaitFor_NotificationPID_To_Close < NotifiactionCount))
+            int NotificationCount = 2700;
+            int MaxWaitFor_NotificationPID_To_Close = 0;
+            while (Process.GetProcesses().Any(x => x.Id == Declarations.AutoUpdatePID) && (MaxWaitFor_NotificationPID_To_Close < NotificationCount))
             {
                 Thread.Sleep(2000);
                 MaxWaitFor_NotificationPID_To_Close = MaxWaitFor_NotificationPID_To_Close + 1;
@@ -650,23 +646,23 @@ namespace IPScanner
                         clsAutoUpdate su_mspatch = new clsAutoUpdate();
                         clsAutoUpdate au_Linuxpatch = new clsAutoUpdate();
                         clsAutoUpdate au_MACpatch = new clsAutoUpdate();
-                        bool isSetupUpdateDPMA = CheckUpdateSetupForAgent(su_patch, 1, "DPMAPATCH", "DPMAPATCHAgent", FlagIPUpdt);
-                        bool isSetupUpdateMSMA = CheckUpdateSetupForAgent(su_mspatch, 1, "MSMAPATCH", "MSMAPATCHAgent", FlagIPUpdt);
-                        bool isSetupUpdateLINUXPATCH = CheckUpdateSetupForAgent(au_Linuxpatch, 7, "LINUXPATCH", "LinuxPatchAgent", FlagIPUpdt);
+                        bool isSetupUpdateDPMA = CheckUpdateSetupForAgent(su_patch, (int)clsAutoUpdate.UpdateType.All, "DPMAPATCH", "DPMAPATCHAgent", FlagIPUpdt);
+                        bool isSetupUpdateMSMA = CheckUpdateSetupForAgent(su_mspatch, (int)clsAutoUpdate.UpdateType.All, "MSMAPATCH", "MSMAPATCHAgent", FlagIPUpdt);
+                        bool isSetupUpdateLINUXPATCH = CheckUpdateSetupForAgent(au_Linuxpatch, (int)clsAutoUpdate.UpdateType.Linux, "LINUXPATCH", "LinuxPatchAgent", FlagIPUpdt);
                         if (isSetupUpdateDPMA | isSetupUpdateMSMA | isSetupUpdateLINUXPATCH)
                         {
                             if (isSetupUpdateDPMA)
                             {
-                                this.UpdateSetupForAgent(su_patch, 1, "DPMAPATCH", "DPMAPATCHAgent", FlagIPUpdt);
+                                this.UpdateSetupForAgent(su_patch, (int)clsAutoUpdate.UpdateType.All, "DPMAPATCH", "DPMAPATCHAgent", FlagIPUpdt);
                                 
                             }
                             if (isSetupUpdateMSMA)
                             {
-                                this.UpdateSetupForAgent(su_mspatch, 1, "MSMAPATCH", "MSMAPATCHAgent", FlagIPUpdt);
+                                this.UpdateSetupForAgent(su_mspatch, (int)clsAutoUpdate.UpdateType.All, "MSMAPATCH", "MSMAPATCHAgent", FlagIPUpdt);
                             }
                             if (isSetupUpdateLINUXPATCH)
                             {
-                                UpdateSetupForAgent(au_Linuxpatch, 7, "LinuxPatchAgent", "LinuxPatchAgent", FlagIPUpdt);
+                                UpdateSetupForAgent(au_Linuxpatch, (int)clsAutoUpdate.UpdateType.Linux, "LinuxPatchAgent", "LinuxPatchAgent", FlagIPUpdt);
                             }
                         }
                         
@@ -777,10 +773,10 @@ namespace IPScanner
                             }
                         }
 
-                        clsEncDecAE256 crtEDAE = new clsEncDecAE256();
+                        clsEncDecAE256 objEncDec = new clsEncDecAE256();
                         // The Windows password is stored encrypted. The Mac and Linux values below
                         // are written as read from AddSubNet.ini or memory.
-                        string password = crtEDAE.EncryptString(this.txtPwd.Text);
+                        string password = objEncDec.EncryptString(this.txtPwd.Text);
                         iniMgr.IniWriteValue("SETTING", "STARTIP", txtStartIP.Text.Trim());
                         iniMgr.IniWriteValue("SETTING", "ENDIP", txtEndIP.Text.Trim());
                         iniMgr.IniWriteValue("SETTING", "THREAD", "50");
@@ -892,7 +888,7 @@ namespace IPScanner
         {
             try
             {
-                Regex rx = new Regex(@"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[1-9][0-9]|1[0-9\u200C\u200B]{2}|2[0-4][0-9]|25[0-5])$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                Regex rx = new Regex(@"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 Match m = rx.Match(addr);
                 if (addr == "")
                 {
@@ -1015,8 +1011,6 @@ namespace IPScanner
                 this.txtEndIP.Text = "";
                 this.pnlCrd.Visible = true;
                 this.chkUseSameCrd.Checked = true;                
-                IniManager iniMgr = new IniManager(Declarations.AddSubNetIniPath);         
-                clsEncDecAE256 crtEDAE = new clsEncDecAE256();
                 Declarations.Mac_Username = string.Empty;
                 Declarations.Mac_Password = string.Empty;
                 Declarations.Linux_Username = string.Empty;
@@ -1119,14 +1113,13 @@ namespace IPScanner
             try
             {
                 IniManager iniMgr = new IniManager(Declarations.AddSubNetIniPath);
-                clsEncDecAE256 crtEDAE = new clsEncDecAE256();
+                clsEncDecAE256 objEncDec = new clsEncDecAE256();
                 if (useSameCredentials) { LoadAdditionalCredentialForPreviousAddedSubnet(); }
-                string strSection = string.Empty;
-                strSection = this.txtStartIP.Text.Trim() + " to " + this.txtEndIP.Text.Trim();
+                string strSection = this.txtStartIP.Text.Trim() + " to " + this.txtEndIP.Text.Trim();
                 iniMgr.IniWriteValue(strSection, "StartIP", this.txtStartIP.Text);
                 iniMgr.IniWriteValue(strSection, "EndIP", this.txtEndIP.Text);
                 iniMgr.IniWriteValue(strSection, "UserName", this.txtUserName.Text);
-                iniMgr.IniWriteValue(strSection, "Password", crtEDAE.EncryptString(this.txtPwd.Text));
+                iniMgr.IniWriteValue(strSection, "Password", objEncDec.EncryptString(this.txtPwd.Text));
                 string startip_endip = this.txtStartIP.Text + " to " + this.txtEndIP.Text;
                 iniMgr.IniWriteValue(startip_endip, "MAC-USERNAME", Declarations.Mac_Username);
                 iniMgr.IniWriteValue(startip_endip, "MAC-PASSWORD", Declarations.Mac_Password);
@@ -1182,7 +1175,7 @@ namespace IPScanner
                 }
                 else
                 {
-                    watcher.Created += new FileSystemEventHandler(OnCreateded);
+                    watcher.Created += new FileSystemEventHandler(OnCreated);
                     watcher.Changed += new FileSystemEventHandler(OnUpdate);
                     watcher.EnableRaisingEvents = true;
                     myProc.EnableRaisingEvents = true;
@@ -1268,7 +1261,7 @@ namespace IPScanner
         /// UpdateDataTable keeps only names with five dot-separated parts. The 200 ms pause gives
         /// the writer time before the file is loaded.
         /// </summary>
-        public void OnCreateded(object source, FileSystemEventArgs e)
+        public void OnCreated(object source, FileSystemEventArgs e)
         {
             try
             {
@@ -1292,7 +1285,7 @@ namespace IPScanner
             }
             catch (Exception ex)
             {
-                Declarations.lm.WriteToLog("FrmIPScan", "OnCreateded", LogManager.MessageType.ERR, ex.Message);
+                Declarations.lm.WriteToLog("FrmIPScan", "OnCreated", LogManager.MessageType.ERR, ex.Message);
             }
         }
 
@@ -1398,10 +1391,10 @@ namespace IPScanner
             {
                 IniManager ini = new IniManager(Declarations.AppPath + "\\UIConfig.ini");
 
-                clsEncDecAE256 crtEDAE = new clsEncDecAE256();                
+                clsEncDecAE256 objEncDec = new clsEncDecAE256();                
                 string password = string.Empty;
 
-                var feedback = string.Format("{0:yyyyMMddHHmmss}", DateTime.Now) + "_" + this.txtStartIP.Text.Trim() + "-" + this.txtEndIP.Text.Trim();
+                var scanFolderName = string.Format("{0:yyyyMMddHHmmss}", DateTime.Now) + "_" + this.txtStartIP.Text.Trim() + "-" + this.txtEndIP.Text.Trim();
 
                 ini.IniWriteValue("SETTING", "STARTIP", this.txtStartIP.Text.Trim());
                 ini.IniWriteValue("SETTING", "ENDIP", this.txtEndIP.Text.Trim());
@@ -1409,7 +1402,7 @@ namespace IPScanner
                 ini.IniWriteValue("SETTING", "THREAD", "50");
                 ini.IniWriteValue("SETTING", "USERNAME", this.txtUserName.Text.Trim());
 
-                password = crtEDAE.EncryptString(this.txtPwd.Text);
+                password = objEncDec.EncryptString(this.txtPwd.Text);
                 ini.IniWriteValue("SETTING", "PASSWORD", password);
 
                 ini.IniWriteValue("DPMA", "BINARYSTORAGE", Declarations.BINARYSTORAGEDPMA);
@@ -1473,7 +1466,7 @@ namespace IPScanner
                 {
                     Directory.CreateDirectory(Declarations.WatchFolderPath);
                 }
-                ini.IniWriteValue("SETTING", "TIMESTAMPPATH", Declarations.WatchFolderPath + "\\" + feedback);
+                ini.IniWriteValue("SETTING", "TIMESTAMPPATH", Declarations.WatchFolderPath + "\\" + scanFolderName);
                 // The designer sets chkRRFlag checked and disabled, so "1" is written unless its
                 // state is changed in code.
                 if (this.chkRRFlag.Checked) { ini.IniWriteValue("SETTING", "RRFLAG", "1"); }
@@ -1704,8 +1697,7 @@ namespace IPScanner
         {
             try
             {                
-                string xmlploc = xmlpath;                
-                XDocument xdoc = XDocument.Load(xmlploc);
+                XDocument xdoc = XDocument.Load(xmlpath);
                 var elements = from el in xdoc.Descendants("osmatch") select new { name = el.Attribute("name").Value, accr = el.Attribute("accuracy").Value };
                 string accrOS = string.Empty;
                 string OSName = string.Empty;
@@ -1714,10 +1706,10 @@ namespace IPScanner
                     // "0" is the start value; while the best so far is 0, any later element
                     // replaces it.
                     if (accrOS == "") { accrOS = "0"; }
-                    if ((Convert.ToInt32(accrOS) < Convert.ToInt32(p.accr.ToString())) || accrOS == "0")
+                    if ((Convert.ToInt32(accrOS) < Convert.ToInt32(p.accr)) || accrOS == "0")
                     {
-                        accrOS = p.accr.ToString();
-                        OSName = p.name.ToString();
+                        accrOS = p.accr;
+                        OSName = p.name;
                     }
                 }
                 OSAcc = OSName;
@@ -1725,18 +1717,17 @@ namespace IPScanner
                 var elementsType = from ell in xdoc.Descendants("osmatch").Where(ell => ell.Attribute("name").Value == OSName) 
 						        select new {el1 = from attr in ell.Descendants("osclass") select new {type = attr.Attribute("type").Value, accr1 = attr.Attribute("accuracy").Value}};
                 string accrType = string.Empty;
-                string str = string.Empty;
-                accrType = string.Empty;
+                string accrClass = string.Empty;
                 foreach (var p in elementsType)
                 {
                     foreach (var p1 in p.el1)
                     {
                         // Same rule as above, applied to the osclass entries of the chosen match.
-                        if (str == "") { str = "0"; }
-                        if ((Convert.ToInt32(str) < Convert.ToInt32(p1.accr1.ToString())) || str == "0")
+                        if (accrClass == "") { accrClass = "0"; }
+                        if ((Convert.ToInt32(accrClass) < Convert.ToInt32(p1.accr1)) || accrClass == "0")
                         {
-                            str = p1.accr1.ToString();
-                            accrType = p1.type.ToString();
+                            accrClass = p1.accr1;
+                            accrType = p1.type;
                         }
                     }
                 }
@@ -1757,8 +1748,6 @@ namespace IPScanner
         /// </summary>
         private void UpdateDataGrid(FileSystemEventArgs e)
         {
-            string strTargetPath = string.Empty;
-            string strFailedIP = string.Empty;
             try
             {
                 string fullFileName = e.FullPath;
@@ -2002,8 +1991,6 @@ namespace IPScanner
 
         private void PrgBarStatus_ValueChanged(object sender, ProgressBarEventArgs e)
         {
-            int currentValue = PrgBarStatus.Value1;
-            int maxValue = PrgBarStatus.Maximum;
         }
         #endregion
 
@@ -2387,15 +2374,13 @@ namespace IPScanner
                     }
                 }
                 IniManager iniMgr = new IniManager(Declarations.AddSubNetIniPath);
-                string[] iniItems = null;
-                iniItems = iniMgr.SectionNames();
+                string[] iniItems = iniMgr.SectionNames();
                 RadPanel pnlScroll = new RadPanel();
                 pnlScroll = objTheme.SetPanelBorder(pnlScroll, objTheme.pnlScroll_BorderColor, objTheme.pnlScroll_BorderColor, objTheme.pnlScroll_BorderColor, objTheme.pnlScroll_BorderColor,1,1,1,0);
                 pnlScroll.Name = "pnlScroll";
                 pnlScroll.AutoScroll = true;
                 pnlScroll.Dock = System.Windows.Forms.DockStyle.Top;
                 pnlScroll.MaximumSize = new System.Drawing.Size(260, 400);
-                pnlScroll.Dock = System.Windows.Forms.DockStyle.Top;
                 int icnt = 0;
                 if (iniItems != null) { icnt = iniItems.Length; }
                 int panelheight = 0;
@@ -2462,7 +2447,6 @@ namespace IPScanner
                         lbdel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
                         lbdel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
                         lbdel.ActiveLinkColor = objTheme.ApplicationForeColor;
-                        int rightPos = pnlbutton.Right;
                         lbdel.Dock = System.Windows.Forms.DockStyle.Right;
                         // The delete link stays hidden until its range is selected.
                         lbdel.Visible = false;
@@ -2504,8 +2488,7 @@ namespace IPScanner
             try
             {
                 System.Windows.Forms.LinkLabel lb = (System.Windows.Forms.LinkLabel)(((RadPanel)((System.Windows.Forms.LinkLabel)sender).Parent).Controls[1]);
-                string startip_endip = string.Empty;
-                startip_endip = lb.Text.Trim();
+                string startip_endip = lb.Text.Trim();
                 IniManager iniMgr = new IniManager(Declarations.AddSubNetIniPath);
                 if (RadMessageBox.Show("Are you sure you want to delete this range?", "Delete IP Range", MessageBoxButtons.YesNo, RadMessageIcon.Question) == DialogResult.Yes)
                 {
@@ -2574,10 +2557,9 @@ namespace IPScanner
             {
                 this.btnAddSubnet.Enabled = false;
                 RadPanel SelectedPanel = (RadPanel)(((System.Windows.Forms.LinkLabel)sender).Parent).Parent;
-                RadPanel pnlScroll = (RadPanel)((RadPanel)SelectedPanel).Parent;
+                RadPanel pnlScroll = (RadPanel)SelectedPanel.Parent;
                 IniManager iniMgr = new IniManager(Declarations.AddSubNetIniPath);
-                clsEncDecAE256 crtEDAE = new clsEncDecAE256();
-                var j = 0;
+                clsEncDecAE256 objEncDec = new clsEncDecAE256();
                 int Totalheight = 0;
                 bool isExpanded = false;
                 // AutoScroll stays off while heights change and is turned back on at the end.
@@ -2626,7 +2608,7 @@ namespace IPScanner
                             this.txtStartIP.Text = iniMgr.IniReadValue(sectionname, "StartIP");
                             this.txtEndIP.Text = iniMgr.IniReadValue(sectionname, "EndIP");
                             this.txtUserName.Text = iniMgr.IniReadValue(sectionname, "UserName");
-                            this.txtPwd.Text = crtEDAE.DecryptString(iniMgr.IniReadValue(sectionname, "Password"));
+                            this.txtPwd.Text = objEncDec.DecryptString(iniMgr.IniReadValue(sectionname, "Password"));
                         }
 
                         radPanelIP.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -2644,7 +2626,6 @@ namespace IPScanner
                         pnl.Height = 30;
                         lb.Image = objTheme.ArrowShow;
                     }
-                    j += 1;
                     if (pnl.Height == 30)
                     {
                         Totalheight += 30;
@@ -2819,14 +2800,12 @@ namespace IPScanner
         {
             try
             {
-                // The row index is made 1-based. DivRem's quotient overwrites iRemainder, and
-                // quotient × 2 equals iRow just for even iRow. Example: index 3 gives iRow 4 and
-                // quotient 2, and 4 == 4, so the row gets the alternate colour. Index 2 gives iRow
-                // 3 and quotient 1, and 2 ≠ 3.
+                // The row index is made 1-based, so even 1-based rows (index 1, 3, ...) get the
+                // alternate colour.
                 int iRow = e.RowElement.RowInfo.Index + 1;
                 int iRemainder;
-                iRemainder = System.Math.DivRem(iRow, 2, out iRemainder);
-                if (iRemainder * 2 == iRow)
+                System.Math.DivRem(iRow, 2, out iRemainder);
+                if (iRemainder == 0)
                 {
                     //Change color of alternate rows
                     e.RowElement.BackColor = objTheme.RadGrid_AlternateRowBackColor;
@@ -2874,8 +2853,8 @@ namespace IPScanner
             {
                 IniManager iniMgr = new IniManager(Declarations.AppPath + "\\UIConfig.ini");
                 string strTimeStampPath = iniMgr.IniReadValue("SETTING", "TIMESTAMPPATH");
-                string strTempFile = strTimeStampPath + "\\" + "temp" + "\\" + "AgentStatus.xml";
-                string strFile = strTimeStampPath + "\\" + "AgentStatus.xml";
+                string strTempFile = strTimeStampPath + "\\temp\\AgentStatus.xml";
+                string strFile = strTimeStampPath + "\\AgentStatus.xml";
                 System.Threading.Thread.Sleep(1000);
                 if (File.Exists(strTempFile))
                 {
@@ -2910,7 +2889,7 @@ namespace IPScanner
             try
             {                
                 var directory = new DirectoryInfo(Declarations.AppPath + "\\ScanData");
-                var dir = directory.GetDirectories("*" + "_" + StartIP + "-" + EndIP, SearchOption.AllDirectories).OrderByDescending(d => d.LastWriteTimeUtc).First();
+                var dir = directory.GetDirectories("*_" + StartIP + "-" + EndIP, SearchOption.AllDirectories).OrderByDescending(d => d.LastWriteTimeUtc).First();
                 return dir.FullName;
             }            
             catch (Exception)
@@ -2919,7 +2898,7 @@ namespace IPScanner
             }
         }
         
-        private int GetSelectedRowsCount(RadGridView rgv)
+        private int GetRowsCount(RadGridView rgv)
         {
             try
             {
@@ -2940,7 +2919,7 @@ namespace IPScanner
         /// </summary>
         private void dgvIPScanned_ValueChanged(object sender, EventArgs e)
         {            
-            if (GetSelectedRowsCount(this.dgvIPScanned) > 0) { InitializeNormalButton(); }
+            if (GetRowsCount(this.dgvIPScanned) > 0) { InitializeNormalButton(); }
             else { InitializeDisabledButton(); }
         }
 

@@ -69,7 +69,6 @@ namespace IPScanner
 
 
                 //Check whether 32 bit or 64 bit and perform operations accordingly.
-                clsIsWow64Bit oClsIsWow64Bit = new clsIsWow64Bit();
                 string sRegPath;
                 sRegPath = "";
                 if (clsIsWow64Bit.Is64Bit())

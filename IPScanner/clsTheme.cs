@@ -69,12 +69,12 @@ namespace IPScanner {
         /// The sizes are in pixels, so the text keeps the same pixel height whatever the display
         /// DPI.
         /// </summary>
-        public Font ElevenRegular = new Font("Arial", 11, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
-        public Font ElevenBold = new Font("Arial", 11, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
-        public Font TwelveRegular = new Font("Arial", 12, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
-        public Font TwelveBold = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
-        public Font FourteenBold = new Font("Arial", 14, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
-        public Font FourteenRegular = new Font("Arial", 14, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
+        public Font ElevenRegular = new Font("Arial", 11, FontStyle.Regular, GraphicsUnit.Pixel, 0);
+        public Font ElevenBold = new Font("Arial", 11, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+        public Font TwelveRegular = new Font("Arial", 12, FontStyle.Regular, GraphicsUnit.Pixel, 0);
+        public Font TwelveBold = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+        public Font FourteenBold = new Font("Arial", 14, FontStyle.Bold, GraphicsUnit.Pixel, 0);
+        public Font FourteenRegular = new Font("Arial", 14, FontStyle.Regular, GraphicsUnit.Pixel, 0);
         /// <summary>
         /// The images are loaded when the theme object is constructed. A missing file under
         /// AppPath\Images makes the constructor throw, and GDI+ keeps each file locked while its
@@ -610,7 +610,7 @@ namespace IPScanner {
                 // create a new Font on every formatting pass.
                 e.CellElement.ForeColor = ColorTranslator.FromHtml("#333333");
                 e.CellElement.BackColor = ColorTranslator.FromHtml("#f6f6f6");
-                e.CellElement.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, ((byte)(0)));
+                e.CellElement.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel, 0);
             }
         }
 
@@ -669,12 +669,12 @@ namespace IPScanner {
 
             if (e.FilterPopup is Telerik.WinControls.UI.RadListFilterPopup)
             {
-                Telerik.WinControls.UI.RadListFilterPopup test = (Telerik.WinControls.UI.RadListFilterPopup)e.FilterPopup;
+                Telerik.WinControls.UI.RadListFilterPopup listFilterPopup = (Telerik.WinControls.UI.RadListFilterPopup)e.FilterPopup;
                 // Removing the handler before adding it keeps exactly one subscription when the
                 // same popup is initialized again. Removing a handler that was never attached does
                 // nothing in C#, so the first call is harmless.
-                test.MenuTreeElement.TreeView.NodeFormatting -= TreeView_NodeFormatting;
-                test.MenuTreeElement.TreeView.NodeFormatting += TreeView_NodeFormatting;
+                listFilterPopup.MenuTreeElement.TreeView.NodeFormatting -= TreeView_NodeFormatting;
+                listFilterPopup.MenuTreeElement.TreeView.NodeFormatting += TreeView_NodeFormatting;
             }
         }
         private void TreeView_NodeFormatting(object sender, Telerik.WinControls.UI.TreeNodeFormattingEventArgs e)

@@ -32,7 +32,7 @@ namespace IPScanner {
             InitializeGrid();
             ShowSchdules();
             // Buttons are enabled only when at least one schedule row was loaded.
-            if(GetSelectedRowsCount(dgvCredentialDet) > 0) {
+            if(GetRowsCount(dgvCredentialDet) > 0) {
                 InitializeNormalButton();
             }
             else {
@@ -292,14 +292,13 @@ namespace IPScanner {
         //event for row formatting 
         private void dgvIPScanned_RowFormatting(object sender, RowFormattingEventArgs e) {
             try {
-                // Converts the zero-based index to one-based. DivRem returns the quotient, so
-                // quotient*2 == CurRow only for even CurRow. Index 1 gives CurRow 2, quotient 1, 2
-                // == 2, so it gets the alternate colour; index 0 gives CurRow 1, quotient 0, so it
-                // gets the normal colour.
+                // Converts the zero-based index to one-based. Index 1 gives CurRow 2, which is
+                // even, so it gets the alternate colour; index 0 gives CurRow 1, so it gets the
+                // normal colour.
                 int CurRow = e.RowElement.RowInfo.Index + 1;
-                int rownumber;
-                rownumber = Math.DivRem(CurRow, 2, out rownumber);
-                if((rownumber* 2) == CurRow) {
+                int remainder;
+                Math.DivRem(CurRow, 2, out remainder);
+                if(remainder == 0) {
                 // All four back colours are set in both branches, so a row element reused for
                 // another row never keeps the colour of its previous row.
                 e.RowElement.BackColor = objTheme.RadGrid_AlternateRowBackColor;
@@ -443,7 +442,7 @@ namespace IPScanner {
                 }
             }
            // Button state is recomputed after every path, including cancel and failed deletion.
-           if(GetSelectedRowsCount(dgvCredentialDet) > 0) {
+           if(GetRowsCount(dgvCredentialDet) > 0) {
                 InitializeNormalButton();
            }
            else{
@@ -507,10 +506,9 @@ namespace IPScanner {
             objExpExcel.ExportGridDataToExcel(dgvCredentialDet);
         }
 
-        //function to get the count of the selected rows
-        private int GetSelectedRowsCount(RadGridView rgv) {
-            // Counts every row, not only checked ones. The buttons are therefore enabled whenever
-            // the grid has at least one row.
+        //function to get the count of the rows
+        private int GetRowsCount(RadGridView rgv) {
+            // The buttons are enabled whenever the grid has at least one row, checked or not.
             try {
                 int count = 0;
                 for(int i = 0; i <= rgv.Rows.Count - 1; i++) {
@@ -525,7 +523,7 @@ namespace IPScanner {
         //event to handle toggle button of check column
         private void dgvCredentialDet_ValueChanged(object sender, EventArgs e) {
             // Re-evaluated on every value change so the buttons follow the current row count.
-            if(GetSelectedRowsCount(dgvCredentialDet) > 0) {
+            if(GetRowsCount(dgvCredentialDet) > 0) {
                 InitializeNormalButton();
             }
             else {
