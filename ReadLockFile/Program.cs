@@ -336,8 +336,8 @@ namespace ReadLockFile
                                                         if (p.AddressVendor.Contains("Apple"))
                                                         {
                                                             int tmpMaxAccuracy = osProperties.Where(c => c.OSClassType == "general purpose").Select(c => c.accuracy).Max();
-                                                            var objIP = osProperties.Where(h => h.accuracy == tmpMaxAccuracy && h.OSClassType == "general purpose");
-                                                            foreach (var item in objIP)
+                                                            var bestMatches = osProperties.Where(h => h.accuracy == tmpMaxAccuracy && h.OSClassType == "general purpose");
+                                                            foreach (var item in bestMatches)
                                                             {
                                                                 p.OSName = item.osfamily;
                                                                 p.OSMatchName = item.OSMatchName;
@@ -351,8 +351,8 @@ namespace ReadLockFile
                                                             // example, accuracies 95, 98, 98 pick the second
                                                             // entry.
                                                             int tmpMaxAccuracy = osProperties.Select(c => c.accuracy).Max();
-                                                            var objIP = osProperties.Where(h => h.accuracy == tmpMaxAccuracy);
-                                                            foreach (var item in objIP)
+                                                            var bestMatches = osProperties.Where(h => h.accuracy == tmpMaxAccuracy);
+                                                            foreach (var item in bestMatches)
                                                             {
                                                                 p.OSName = item.osfamily;
                                                                 p.OSClassType = item.OSClassType;
@@ -796,7 +796,7 @@ namespace ReadLockFile
             string regPath = string.Empty;
             string strInstallType = string.Empty;
             string strTemp = string.Empty;
-            string strD = string.Empty;
+            string strRegValue = string.Empty;
             CLog cLog = new CLog();
             try
             {
@@ -811,11 +811,11 @@ namespace ReadLockFile
                 {
                     regPath = strReg32Path.ToString();
                 }
-                GetRegValue("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", "ProductName", ref strD);
-                OSName.Append(strD);
+                GetRegValue("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", "ProductName", ref strRegValue);
+                OSName.Append(strRegValue);
                 // A product name that contains "SERVER" or "SVR" is classed as Server; anything
                 // else, including an empty name, is classed as Desktop.
-                if (strD.ToUpper().Contains("SERVER") || strD.ToUpper().Contains("SVR"))
+                if (strRegValue.ToUpper().Contains("SERVER") || strRegValue.ToUpper().Contains("SVR"))
                 {
                     OSType.Append("Server");
                 }
@@ -823,9 +823,9 @@ namespace ReadLockFile
                 {
                     OSType.Append("Desktop");
                 }
-                strD = string.Empty;
-                GetRegValue(regPath, "RegID", ref strD);
-                RegID.Append(strD);
+                strRegValue = string.Empty;
+                GetRegValue(regPath, "RegID", ref strRegValue);
+                RegID.Append(strRegValue);
                 // A non-empty RegID is what counts as installed. The Type value is then appended,
                 // giving for example "Installed-" followed by that value.
                 if (RegID.ToString().Length > 0)
