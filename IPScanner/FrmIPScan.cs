@@ -140,7 +140,8 @@ namespace IPScanner
                 clsAutoUpdate au_Barebone = new clsAutoUpdate();
                 bool isDPMAUpdate = false;
                 bool isMSMAUpdate = false;
-                // The resource type is passed unchanged to IsSetupUpdtRequired. FlagIPUpdt is false on this startup path and true on the deployment path.
+                // The resource type is passed unchanged to IsSetupUpdtRequired. FlagIPUpdt is false
+                // on this startup path and true on the deployment path.
                 bool isMACAUpdate = CheckUpdateSetupForAgent(au_MAC, (int)clsAutoUpdate.UpdateType.MAC, "MACAgent", "MACAgent", FlagIPUpdt);
                 bool isLinux32AUpdate = CheckUpdateSetupForAgent(au_Linux32, (int)clsAutoUpdate.UpdateType.Linux, "LinuxAgent32", "LinuxAgent32", FlagIPUpdt);
                 bool isLinux64AUpdate = CheckUpdateSetupForAgent(au_Linux64, (int)clsAutoUpdate.UpdateType.Linux, "LinuxAgent64", "LinuxAgent64", FlagIPUpdt);
